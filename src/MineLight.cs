@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class MineLight : MonoBehaviour {
+	Renderer rend;
+
+	Transform Target;
+	private ExtraItemADs Ob_GPmanaer;
+	private float playerDistance;
+	void Start(){
+		
+		this.rend = gameObject.GetComponent<Renderer>().GetComponent<Renderer>();
+
+		Debug.Log ("pack id   =   " + Application.identifier);
+		increasingPower ();
+		if (GameObject.Find ("FPS Player")) {
+			this.Target = GameObject.Find ("FPS Player").transform;
+		}
+		if (PlayerPref.is_apply_chang) {
+			Ob_GPmanaer = GameObject.Find ("GP_Manager").GetComponent<ExtraItemADs> ();
+		}
+	}
+
+	void colorUpdate(float t){
+		rend.material.SetFloat ("_InnerColorPower", t);
+	}
+
+	void increasingPower(){
+		iTween.ValueTo (this.gameObject, iTween.Hash ("from", 0.25f, "to", 1.0f, "time", 0.35f, "eassetype", iTween.EaseType.easeInOutCubic, "onupdate", "colorUpdate" ,"oncomplete", "decreasingPower"));
+	}
+
+	void decreasingPower(){
+		iTween.ValueTo (this.gameObject, iTween.Hash ("from", 1.0f, "to", 0.25f, "time", 0.35f, "eassetype", iTween.EaseType.easeInOutCubic, "onupdate", "colorUpdate" ,"oncomplete", "increasingPower")); 
+	}
+
+
+	void Update () {
+		playerDistance = Vector3.Distance (Target.transform.position, transform.position);
+
+		if (PlayerPref.isMinesTextShow == false) {
+			if (playerDistance <= 9) {
+				if (Ob_GPmanaer != null) {
+					Ob_GPmanaer.MinesNearby_in ();
+				}
+				PlayerPref.isMinesTextShow = true;
+			}
+		}
+		
+	}
+}
