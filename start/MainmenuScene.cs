@@ -1,0 +1,4 @@
+static class MainmenuScene
+{
+	public static void Build() { }
+}

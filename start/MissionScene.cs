@@ -1,0 +1,4 @@
+static class MissionScene
+{
+	public static void Build(int mission) { }
+}

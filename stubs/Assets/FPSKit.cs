@@ -1,0 +1,74 @@
+// Stand-in for the FPS kit the missions are built on: the camera's links to the player and its
+// weapons, the player's hit points (0 to 100, reported to GP_Manager's Health), the weapons' ammo,
+// and the enemies' damage: an enemy at 0 hit points dies, counts a kill and is deactivated.
+// Nothing is aimed, fired or animated here; the program sends the hits.
+using UnityEngine;
+
+public class CameraControl : MonoBehaviour
+{
+	public GameObject playerObj;
+	public GameObject weaponObj;
+}
+
+public class FPSPlayer : MonoBehaviour
+{
+	public float hitPoints = 100f;
+	public WeaponEffects WeaponEffectsComponent;
+
+	public void HealPlayer(float healAmt, bool isHitPoint = false)
+	{
+		hitPoints = Mathf.Clamp(hitPoints + healAmt, 0, 100);
+		Report();
+	}
+
+	public void ApplyDamage(float damage, Transform attacker = null, bool isMeleeAttack = false)
+	{
+		hitPoints = Mathf.Clamp(hitPoints - damage, 0, 100);
+		Report();
+	}
+
+	void Report()
+	{
+		GameObject manager = GameObject.Find("GP_Manager");
+		if (manager != null)
+			manager.GetComponent<GP_manager>().Health(hitPoints);
+	}
+}
+
+public class WeaponEffects : MonoBehaviour
+{
+	public void ExplosionEffect(Vector3 position) { Debug.Log("explosion at " + position); }
+}
+
+public class PlayerWeapons : MonoBehaviour
+{
+	public GameObject[] weaponOrder;
+}
+
+public class WeaponBehavior : MonoBehaviour
+{
+	public int ammo;
+	public int maxAmmo;
+	public int bulletsLeft;
+}
+
+public class CharacterDamage : MonoBehaviour
+{
+	public float hitPoints = 100f;
+
+	public void ApplyDamage(float damage)
+	{
+		if (hitPoints <= 0)
+			return;
+		hitPoints -= damage;
+		if (hitPoints > 0)
+			return;
+		PlayerPref.KillEnemy++;
+		GameObject manager = GameObject.Find("GP_Manager");
+		if (manager != null)
+			manager.GetComponent<GP_manager>().KillEnemy();
+		gameObject.SetActive(false);
+	}
+}
+
+public class ExplosiveObject : MonoBehaviour { }
