@@ -3,7 +3,8 @@
 // answers as UnitySendMessage does: a SendMessage to the named object, delivered next frame.
 // - com.game.common.UnityMainActivity: the ad and billing SDK's side. Ads are only reported as
 //   shown; a rewarded video reports onVideoShow, onVideoComplete and onVideoClose to "ADManager".
-//   pay is the billing stand-in: it always answers unpaid (payFalse to "PayManager").
+//   pay is the billing stand-in: after a second it always answers unpaid (payFalse to
+//   "PayManager").
 // - com.unity3d.player.UnityPlayer.currentActivity: getGGtype gives the ad-frequency setting
 //   (environment variable GGTYPE, 1 when unset); startActivity prints the intent.
 // - android.content.Intent: its action, type and extras are kept on the intent.
@@ -34,7 +35,7 @@ namespace UnityEngine
 	{
 		readonly Type type;
 
-		public AndroidJavaClass(string className) : base(null) { type = JavaSide.ClassOf(className); }
+		public AndroidJavaClass(string className) : base((object)null) { type = JavaSide.ClassOf(className); }
 
 		public void CallStatic(string methodName, params object[] args) { JavaSide.Invoke(type, null, methodName, args); }
 		public T CallStatic<T>(string methodName, params object[] args) { return JavaSide.Wrap<T>(JavaSide.Invoke(type, null, methodName, args)); }
@@ -78,15 +79,15 @@ namespace UnityEngine
 			return (T)value;
 		}
 
-		// UnitySendMessage: delivered to the named active object at the start of the next frame.
-		internal static void UnitySendMessage(string objectName, string method, string message)
+		// UnitySendMessage: delivered to the named active object at the start of a later frame.
+		internal static void UnitySendMessage(string objectName, string method, string message, float delay = 0)
 		{
 			Engine.Post(() =>
 			{
 				GameObject go = GameObject.Find(objectName);
 				if (go != null)
 					go.SendMessage(method, message);
-			});
+			}, delay);
 		}
 	}
 
@@ -106,7 +107,7 @@ namespace UnityEngine
 		public static void pay(int id, float price, string item)
 		{
 			Debug.Log("[billing] pay " + id + " " + item + " " + price + ": not paid");
-			JavaSide.UnitySendMessage("PayManager", "payFalse", id.ToString());
+			JavaSide.UnitySendMessage("PayManager", "payFalse", id.ToString(), 1f);
 		}
 
 		public static void androidToast(string text) { Debug.Log("[toast] " + text); }

@@ -24,7 +24,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> routines = new List<Coroutine>();
 		internal static readonly List<(string name, Action build)> scenes = new List<(string, Action)>();
 		static readonly List<(Object obj, float left)> doomed = new List<(Object, float)>();
-		static readonly Queue<Action> messages = new Queue<Action>();
+		static readonly List<(float due, Action deliver)> messages = new List<(float, Action)>();
 		static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 		static string nextScene;
 		static AsyncOperation nextLoad;
@@ -240,11 +240,16 @@ namespace UnityEngine
 
 		internal static void DeliverMessages()
 		{
-			while (messages.Count > 0)
-				messages.Dequeue()();
+			foreach (var m in messages.Where(m => m.due <= Time.unscaledTime).ToArray())
+			{
+				messages.Remove(m);
+				m.deliver();
+			}
 		}
 
-		internal static void Post(Action message) { messages.Enqueue(message); }
+		// A message from the Android side, delivered at the start of a frame once delay (real
+		// seconds) has passed.
+		internal static void Post(Action message, float delay) { messages.Add((Time.unscaledTime + delay, message)); }
 
 		internal static void RunStarts()
 		{
