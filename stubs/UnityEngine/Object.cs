@@ -160,8 +160,8 @@ namespace UnityEngine
 			{
 				if (go.destroyed || !go.activeInHierarchy)
 					continue;
-				string path = Engine.PathOf(go);
-				if (name.Contains("/") ? path == name.TrimStart('/') || (!name.StartsWith("/") && path.EndsWith("/" + name)) : go.name == name)
+				string path = name.Contains("/") ? Engine.PathOf(go) : null;
+				if (path == null ? go.name == name : path == name.TrimStart('/') || (name[0] != '/' && path.EndsWith("/" + name)))
 					return go;
 			}
 			return null;
