@@ -119,11 +119,11 @@ public class Quest : MonoBehaviour {
 		QuestTask [37] ="使用MP5进行 [" + this.Target [37] + "] 次击杀";
 		QuestTask [47] ="使用MP5进行 [" + this.Target [47] + "] 次击杀";
 
-		QuestTask [57] = "使用FNP-90进行 [" + this.Target [67] + "] 次击杀";
+		QuestTask [57] = "使用FNP-90进行 [" + this.Target [57] + "] 次击杀";
 		QuestTask [67] = "使用FNP-90进行 [" + this.Target [67] + "] 次击杀";
-		QuestTask [77] ="使用FNP-90进行 [" + this.Target [67] + "] 次击杀";
-		QuestTask [87] = "使用FNP-90进行 [" + this.Target [67] + "] 次击杀";
-		QuestTask [97] = "使用FNP-90进行 [" + this.Target [67] + "] 次击杀";
+		QuestTask [77] ="使用FNP-90进行 [" + this.Target [77] + "] 次击杀";
+		QuestTask [87] = "使用FNP-90进行 [" + this.Target [87] + "] 次击杀";
+		QuestTask [97] = "使用FNP-90进行 [" + this.Target [97] + "] 次击杀";
 
 		QuestTask [8] = "完成关卡 11";
 		QuestTask [18] = "完成关卡 12";
@@ -288,7 +288,7 @@ public class Quest : MonoBehaviour {
 					PlayerPrefs.SetInt ("Temp_percentage =" + i, percentage);
 				}
 			}
-			if (i == 57 || i == 57 || i == 57 || i == 57 || i == 57) {
+			if (i == 57 || i == 67 || i == 77 || i == 87 || i == 97) {
 				if (PlayerPrefs.GetInt ("TaskCompleted" + i) == 0) {
 					if (Target [i] != 0) {
 						percentage = total_enimies_FNP90 * 100 / Target [i];
