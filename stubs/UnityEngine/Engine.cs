@@ -34,7 +34,11 @@ namespace UnityEngine
 		internal static void Reset()
 		{
 			foreach (GameObject go in objects.ToArray())
+			{
 				go.destroyed = true;
+				foreach (Component c in go.components)
+					c.destroyed = true;
+			}
 			objects.Clear();
 			invokes.Clear();
 			routines.Clear();

@@ -1,6 +1,7 @@
 // Stand-in for UnityEngine.UI and UnityEngine.Events: Canvas, Text, Image, Slider, Toggle,
 // Button and Sprite keep their values; setting a Slider's value or a Toggle's isOn fires
-// onValueChanged when it changes. Nothing is drawn.
+// onValueChanged when it changes. Slider and Toggle are MonoBehaviours, as in Unity, so a tap is
+// a message to their setter (send Sound set_isOn false). Nothing is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -48,7 +49,7 @@ namespace UnityEngine.UI
 
 	public class Button : Behaviour { }
 
-	public class Slider : Behaviour
+	public class Slider : MonoBehaviour
 	{
 		public class SliderEvent : UnityEvent<float> { }
 		public SliderEvent onValueChanged = new SliderEvent();
@@ -67,7 +68,7 @@ namespace UnityEngine.UI
 		}
 	}
 
-	public class Toggle : Behaviour
+	public class Toggle : MonoBehaviour
 	{
 		public class ToggleEvent : UnityEvent<bool> { }
 		public ToggleEvent onValueChanged = new ToggleEvent();
