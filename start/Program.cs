@@ -90,7 +90,7 @@ public static class Program
 					Engine.RequestLoad(int.TryParse(w[1], out int index) ? Engine.SceneAt(index) : w[1]);
 					break;
 				case "show":
-					foreach (GameObject root in w.Length > 1 ? new[] { Object(w[1]) } : Engine.Roots())
+					foreach (GameObject root in w.Length > 1 ? new[] { Object(string.Join(" ", w.Skip(1))) } : Engine.Roots())
 						Show(root);
 					break;
 				case "prefs":
@@ -102,7 +102,7 @@ public static class Program
 					return true;
 			}
 		}
-		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is InvalidOperationException)
+		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is InvalidOperationException || e is InvalidCastException)
 		{
 			Console.WriteLine("cannot " + line.Trim() + ": " + e.Message);
 			return true;
@@ -155,6 +155,8 @@ public static class Program
 		var line = new StringBuilder(Engine.PathOf(go)).Append(go.activeSelf ? " on" : " off");
 		if (go.transform.position != Vector3.zero)
 			line.Append(" pos=").Append(go.transform.position);
+		if (go.transform.localEulerAngles != Vector3.zero)
+			line.Append(" rot=").Append(go.transform.localEulerAngles);
 		foreach (Component c in go.GetComponents<Component>())
 		{
 			if (c is Text t)
