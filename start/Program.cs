@@ -78,10 +78,10 @@ public static class Program
 					Input.Lift();
 					break;
 				case "move":
-					Object(w[1]).transform.position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4]));
+					Object(string.Join(" ", w, 1, w.Length - 4)).transform.position = new Vector3(Number(w[w.Length - 3]), Number(w[w.Length - 2]), Number(w[w.Length - 1]));
 					break;
 				case "look":
-					Object(w[1]).transform.eulerAngles = new Vector3(Number(w[2]), Number(w[3]), 0);
+					Object(string.Join(" ", w, 1, w.Length - 3)).transform.eulerAngles = new Vector3(Number(w[w.Length - 2]), Number(w[w.Length - 1]), 0);
 					break;
 				case "net":
 					Application.internetReachability = w[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
@@ -90,7 +90,7 @@ public static class Program
 					Engine.RequestLoad(int.TryParse(w[1], out int index) ? Engine.SceneAt(index) : w[1]);
 					break;
 				case "show":
-					foreach (GameObject root in w.Length > 1 ? new[] { Object(w[1]) } : Engine.Roots())
+					foreach (GameObject root in w.Length > 1 ? new[] { Object(string.Join(" ", w.Skip(1))) } : Engine.Roots())
 						Show(root);
 					break;
 				case "prefs":
