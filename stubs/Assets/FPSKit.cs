@@ -1,6 +1,7 @@
 // Stand-in for the FPS kit the missions are built on: the camera's links to the player and its
-// weapons, the player's hit points (0 to 100, reported to GP_Manager's Health), the weapons' ammo,
-// and the enemies' damage: an enemy at 0 hit points dies, counts a kill and is deactivated.
+// weapons, the player's hit points (0 to 100, reported to GP_Manager's Health), the ammo of the
+// weapon in hand (reported to GP_Manager's Ammo and Amo), and the enemies' damage: an enemy at
+// 0 hit points dies, counts a kill and is deactivated.
 // Nothing is aimed, fired or animated here; the program sends the hits.
 using UnityEngine;
 
@@ -50,6 +51,22 @@ public class WeaponBehavior : MonoBehaviour
 	public int ammo;
 	public int maxAmmo;
 	public int bulletsLeft;
+	int shownAmmo = -1, shownLeft = -1;
+
+	// The weapon in hand reports its ammo to GP_Manager's HUD when it changes.
+	void Update()
+	{
+		if (ammo == shownAmmo && bulletsLeft == shownLeft)
+			return;
+		shownAmmo = PlayerPref.Ammo = ammo;
+		shownLeft = PlayerPref.BulletLeft = bulletsLeft;
+		GameObject manager = GameObject.Find("GP_Manager");
+		if (manager != null)
+		{
+			manager.GetComponent<GP_manager>().Ammo();
+			manager.GetComponent<GP_manager>().Amo(ammo, bulletsLeft);
+		}
+	}
 }
 
 public class CharacterDamage : MonoBehaviour
