@@ -11,6 +11,7 @@ public class EPower : MonoBehaviour
 	// Use this for initialization
 	void Start ()
 	{
+		enemy = gameObject;
         health = (int)enemy.GetComponent<CharacterDamage>().hitPoints;
 		health = 100;
 	}
