@@ -1,7 +1,8 @@
-// The scenes "Mission1" to "Mission5": one builder for the HUD, the player, the intro and the
-// enemies, with each mission's own values.
+// The scenes "Mission1" to "Mission5": one builder for the HUD, the player, the intro, the
+// enemies and the props, with each mission's own values and elements.
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.AI;
 using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
 
@@ -159,18 +160,66 @@ static class MissionScene
 		target.GPTargetArea = new Target.GP_TargetArea[2];
 		for (int a = 0; a < 2; a++)
 		{
-			GameObject area = Kit.Obj("Area" + (a + 1));
-			area.transform.position = new Vector3(0, 0, 30 + 30 * a);
+			GameObject area = Place("Area" + (a + 1), 0, 0, 30 + 30 * a);
 			int first = a * (kills / 2), count = a == 0 ? kills / 2 : kills - kills / 2;
 			var enemies = new GameObject[count];
 			for (int i = 0; i < count; i++)
-				enemies[i] = Enemy("Enemy" + (first + i + 1), area, new Vector3(5 * i - 10, 0, 0));
+				enemies[i] = Enemy("Enemy" + (first + i + 1), area, 5 * i - 10);
 			target.GPTargetArea[a] = new Target.GP_TargetArea { Enemyies = enemies };
 		}
-		GameObject body = Kit.Obj("DeadBody");
-		body.transform.position = new Vector3(-15, 0, 20);
+		GameObject body = Place("DeadBody", -15, 0, 20);
 		body.AddComponent<Animator>();
 		body.AddComponent<EnemyDeath>();
+
+		// Each mission's own elements, then the props every mission has.
+		if (mission == 2)
+			BuildTimeBomb();
+		if (mission == 3)
+			for (int i = 1; i <= 2; i++)
+			{
+				ComputerDestroy computer = Place("Computer" + i, 20 * i - 30, 0, 20).AddComponent<ComputerDestroy>();
+				Fill(computer, computer.gameObject, "lcd", "MMIcon");
+				computer.lcd.AddComponent<Renderer>();
+				computer.MiniMap = main.Minimap;
+			}
+		if (mission == 4)
+		{
+			GameObject hostage = Place("Hostage", -20, 0, 10);
+			hostage.AddComponent<NavMeshAgent>();
+			hostage.AddComponent<Animator>();
+			Hostage freed = hostage.AddComponent<Hostage>();
+			freed.Target = Place("HostageTarget", -20, 0, 0).transform;
+			freed.Player = player.transform;
+		}
+		if (mission == 5)
+		{
+			GameObject bomber = Place("SuicideBomber", 40, 0, 0);
+			bomber.AddComponent<Animator>();
+			Suicide suicide = bomber.AddComponent<Suicide>();
+			suicide.Target = player.transform;
+			suicide.exp_obj = bomber.AddComponent<ExplosiveObject>();
+			GameObject mine = Place("Mine", 0, 0, -20);
+			mine.AddComponent<Renderer>();
+			mine.AddComponent<MineLight>();
+		}
+		foreach (System.Type prop in new[] { typeof(MouseCursor), typeof(TimeManager), typeof(LookPoint), typeof(LookTarget), typeof(MovePoint), typeof(SuperLevelOptimizer), typeof(ADShowInGame) })
+			Kit.Obj(prop.Name).AddComponent(prop);
+		Place("MovePointout", 0, 10, 30).AddComponent<MovePointout>();
+	}
+
+	// Mission 2's bomb, ticking, with a crate beside it that the aim can leave to.
+	static void BuildTimeBomb()
+	{
+		GameObject site = Place("TimeBomb", 0, 0, 20);
+		site.tag = "timeBomb";
+		site.AddComponent<SphereCollider>();
+		TimeBomb bomb = site.AddComponent<TimeBomb>();
+		bomb.aSource = site.AddComponent<AudioSource>();
+		bomb.aSource.Play();
+		Fill(bomb, site, "TxtTimeBump", "Bar", "SparkEffect", "TxtDiffuse", "AsBombDifuse", "MMIcon");
+		bomb.SparkEffect.SetActive(false);
+		bomb.TxtDiffuse.SetActive(false);
+		Place("Crate", 3, 0, 17).AddComponent<SphereCollider>();
 	}
 
 	// Also the menu's: the five missions' name, task, date, location and kills.
@@ -206,10 +255,16 @@ static class MissionScene
 		return weapon.gameObject;
 	}
 
-	static GameObject Enemy(string name, GameObject area, Vector3 at)
+	static GameObject Place(string name, float x, float y, float z, GameObject parent = null)
 	{
-		GameObject enemy = Kit.Obj(name, area);
-		enemy.transform.localPosition = at;
+		GameObject go = Kit.Obj(name, parent);
+		go.transform.position = new Vector3(x, y, z);
+		return go;
+	}
+
+	static GameObject Enemy(string name, GameObject area, float x)
+	{
+		GameObject enemy = Place(name, x, 0, area.transform.position.z, area);
 		enemy.AddComponent<CharacterDamage>();
 		enemy.AddComponent<EPower>();
 		enemy.AddComponent<EnemyVisible>().HealthBar = Kit.Obj("HealthBar", enemy, false);
