@@ -78,10 +78,10 @@ public static class Program
 					Input.Lift();
 					break;
 				case "move":
-					Object(w[1]).transform.position = new Vector3(Number(w[2]), Number(w[3]), Number(w[4]));
+					Object(string.Join(" ", w, 1, w.Length - 4)).transform.position = new Vector3(Number(w[w.Length - 3]), Number(w[w.Length - 2]), Number(w[w.Length - 1]));
 					break;
 				case "look":
-					Object(w[1]).transform.eulerAngles = new Vector3(Number(w[2]), Number(w[3]), 0);
+					Object(string.Join(" ", w, 1, w.Length - 3)).transform.eulerAngles = new Vector3(Number(w[w.Length - 2]), Number(w[w.Length - 1]), 0);
 					break;
 				case "net":
 					Application.internetReachability = w[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
