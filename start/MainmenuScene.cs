@@ -8,7 +8,7 @@ static class MainmenuScene
 	public static void Build()
 	{
 		BuildServices();
-		AllMissionInfo info = BuildMissionInfo();
+		AllMissionInfo info = MissionScene.BuildMissionInfo();
 
 		GameObject menu = Kit.Obj("Menu");
 		MM_manager manager = menu.AddComponent<MM_manager>();
@@ -238,18 +238,6 @@ static class MainmenuScene
 		GameObject smoke = Kit.Obj("Smoke", prefabs);
 		smoke.AddComponent<Renderer>();
 		Kit.Obj("MenuInstantiate").AddComponent<MenuInstantiate>().Menu = smoke;
-	}
-
-	// The five missions as the menu lists them and the missions read them.
-	internal static AllMissionInfo BuildMissionInfo()
-	{
-		AllMissionInfo info = Kit.Obj("AllMissionInfo").AddComponent<AllMissionInfo>();
-		info.MissionName = new[] { "Factory", "Time Bomb", "Data Centre", "Hostage", "Bomber" };
-		info.MissionTask = new[] { "Eliminate all enemies", "Defuse the time bomb", "Destroy the computers", "Rescue the hostage", "Stop the suicide bomber" };
-		info.MissionDate = new[] { "03.04", "05.04", "09.04", "12.04", "15.04" };
-		info.MissionLocation = new[] { "Harbour", "Old town", "Tower", "Village", "Bridge" };
-		info.TotalKillInMission = new[] { 4, 5, 6, 7, 8 };
-		return info;
 	}
 
 	// "ADManager" and "PayManager" keep themselves across scenes; a later copy destroys itself.

@@ -46,8 +46,8 @@ public class MainmenuTests : Play
 	public void J02_MenuOpensWithLevelsTotalsGunsAndSettings()
 	{
 		Open("Total_unlock_levels", 2, "Star 1", 3, "TotalDoller", 40, "TotalMedal", 7);
-		Assert.Equal("Time Bomb", Text("Level2/LevelName"));
-		Assert.Equal("Defuse the time bomb", Text("Level2/TargetTask"));
+		Assert.Equal("TimeBomb", Text("Level2/LevelName"));
+		Assert.Equal(MissionScene.Tasks[1], Text("Level2/TargetTask"));
 		Assert.False(Active("Level2/Lock"));
 		Assert.Equal("stars3", Sprite("Level2/Stars"));
 		Assert.Equal("stars2", Sprite("Level1/Stars"));
@@ -96,8 +96,8 @@ public class MainmenuTests : Play
 		Assert.Same(bar, PlayerPref.Menu_Loading);
 		Assert.True(bar.gameObject.activeSelf);
 		Assert.Equal(0.9f, bar.value);
-		Assert.Equal(("Time Bomb", "Defuse the time bomb", 5, 2), (PlayerPref.MissionName, PlayerPref.MissionTask, PlayerPref.TotalEnemy, PlayerPref.LevelNo));
-		Assert.True(GameObject.Find("Menu") == null);
+		Assert.Equal(("TimeBomb", MissionScene.Tasks[1], 6, 2), (PlayerPref.MissionName, PlayerPref.MissionTask, PlayerPref.TotalEnemy, PlayerPref.LevelNo));
+		Assert.True(GameObject.Find("MenuCanvas") == null);
 	}
 
 	[Fact]

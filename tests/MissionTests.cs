@@ -4,17 +4,13 @@ using UnityEngine.UI;
 using UnityStandardAssets.ImageEffects;
 using Xunit;
 
-// Starts a mission as the menu's Loading.LoadLevel does: its values into PlayerPref, then its scene.
+// Starts a mission from the menu's Loading.LoadLevel; without the intro, as a replay does.
 public abstract class InMission : Play
 {
 	protected string Mission(int n, bool fromMenu = false)
 	{
-		PlayerPref.LevelNo = PlayerPref.MissionNo = n;
-		PlayerPref.MissionName = MissionScene.Names[n - 1];
-		PlayerPref.MissionTask = MissionScene.Tasks[n - 1];
-		PlayerPref.TotalEnemy = MissionScene.Kills[n - 1];
-		PlayerPref.IsComeFromMenu = fromMenu;
-		return Run("load Mission" + n, "wait 0.1");
+		Run("load Mainmenu", "wait 0.1", "send Menu LoadLevel " + n);
+		return Run(fromMenu ? "wait 0.1" : "send GP_Manager Replay", "wait 0.1");
 	}
 
 	protected string Kill(int from, int to)
@@ -376,8 +372,6 @@ public class MissionTests : InMission
 	[Fact]
 	public void J33_RewardedVideosInTheMission()
 	{
-		ADManager._instance = null;
-		Run("load Mainmenu");
 		Mission(1);
 		Player.ApplyDamage(50);
 		foreach (string video in new[] { "GetCashInGame", "GetMedalInGame", "GetGrenadeInGame", "GetArmorInGame", "GetMoreHealth", "GetMoreBullet" })
