@@ -33,7 +33,6 @@ namespace UnityEngine
 		public void Play(string stateName) { state = stateName; }
 		public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(state); }
 		public void SetLayerWeight(int layerIndex, float weight) { weights[layerIndex] = weight; }
-		public float GetLayerWeight(int layerIndex) { return weights.TryGetValue(layerIndex, out float w) ? w : 0; }
 	}
 
 	public struct AnimatorStateInfo

@@ -14,10 +14,7 @@ namespace UnityEngine
 		static float scale = 1;
 		public static float deltaTime { get; private set; }
 		public static float unscaledDeltaTime { get; private set; }
-		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
-		public static float realtimeSinceStartup { get { return unscaledTime; } }
-		public static int frameCount { get; private set; }
 		public static float fixedDeltaTime = 0.02f;
 
 		public static float timeScale
@@ -30,21 +27,18 @@ namespace UnityEngine
 		{
 			unscaledDeltaTime = dt;
 			deltaTime = dt * scale;
-			time += deltaTime;
 			unscaledTime += dt;
-			frameCount++;
 		}
 
 		internal static void Reset()
 		{
 			scale = 1;
 			fixedDeltaTime = 0.02f;
-			deltaTime = unscaledDeltaTime = time = unscaledTime = 0;
-			frameCount = 0;
+			deltaTime = unscaledDeltaTime = unscaledTime = 0;
 		}
 	}
 
-	public enum KeyCode { None, Backspace, Tab, Return, Escape, Space, UpArrow, DownArrow, LeftArrow, RightArrow }
+	public enum KeyCode { None, Escape }
 
 	public static class Input
 	{
@@ -52,7 +46,6 @@ namespace UnityEngine
 
 		public static bool GetKeyDown(KeyCode key) { return key == down; }
 		public static bool GetKeyUp(KeyCode key) { return key == up; }
-		public static bool GetKey(KeyCode key) { return key == held; }
 
 		internal static void Press(KeyCode key) { down = held = key; up = KeyCode.None; }
 		internal static void Lift() { up = held; down = held = KeyCode.None; }
@@ -67,17 +60,13 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue = 0) { return values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
 		public static void SetFloat(string key, float value) { values[key] = value; }
 		public static float GetFloat(string key, float defaultValue = 0f) { return values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
-		public static void SetString(string key, string value) { values[key] = value; }
-		public static string GetString(string key, string defaultValue = "") { return values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); }
 		public static void DeleteAll() { values.Clear(); }
-		public static void Save() { }
 	}
 
-	public enum RuntimePlatform { WindowsEditor, Android, IPhonePlayer }
+	public enum RuntimePlatform { Android }
 
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+	public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
 	public static class Application
 	{
@@ -86,7 +75,6 @@ namespace UnityEngine
 		public static NetworkReachability internetReachability { get; internal set; }
 		public static string identifier { get; internal set; } = "";
 		public static string loadedLevelName { get { return Engine.sceneName; } }
-		public static int loadedLevel { get { return Engine.IndexOf(Engine.sceneName); } }
 
 		public static void Quit()
 		{
@@ -120,7 +108,7 @@ namespace UnityEngine
 		public static int GetQualityLevel() { return level; }
 	}
 
-	public enum CursorLockMode { None, Locked, Confined }
+	public enum CursorLockMode { None, Locked }
 
 	public static class Cursor
 	{
@@ -132,7 +120,6 @@ namespace UnityEngine
 		static System.Random random = new System.Random(0);
 		public static void InitState(int seed) { random = new System.Random(seed); }
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 	}
 
 	public static class Mathf

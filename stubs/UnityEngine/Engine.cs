@@ -369,8 +369,6 @@ namespace UnityEngine
 
 		internal static string SceneAt(int index) { return scenes[index].name; }
 
-		internal static int IndexOf(string name) { return scenes.FindIndex(s => s.name == name); }
-
 		// The scene's objects go (those kept on load stay); OnDisable of a leaving object may not
 		// start another load. Then the new scene is built, and its active objects wake.
 		internal static void LoadNow()

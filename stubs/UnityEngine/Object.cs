@@ -67,8 +67,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
-
 		public GameObject(string name, params Type[] components)
 		{
 			objectName = name;
@@ -202,8 +200,6 @@ namespace UnityEngine
 					Engine.Call(this, value ? "OnEnable" : "OnDisable", null, false);
 			}
 		}
-
-		public bool isActiveAndEnabled { get { return enabledField && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -216,8 +212,6 @@ namespace UnityEngine
 
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(i => i.owner == this && i.method == methodName); }
 
-		public bool IsInvoking(string methodName) { return Engine.invokes.Any(i => i.owner == this && i.method == methodName); }
-
 		public Coroutine StartCoroutine(IEnumerator routine)
 		{
 			var c = new Coroutine { owner = this };
@@ -227,8 +221,6 @@ namespace UnityEngine
 				Engine.routines.Add(c);
 			return c;
 		}
-
-		public void StopAllCoroutines() { Engine.routines.RemoveAll(r => r.owner == this); }
 	}
 
 	public sealed class Coroutine

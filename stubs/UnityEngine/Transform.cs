@@ -33,8 +33,6 @@ namespace UnityEngine
 		}
 
 		public Transform root { get { return parentField == null ? this : parentField.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int index) { return children[index]; }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Vector3 position
