@@ -119,7 +119,7 @@ public class MM_Animation : MonoBehaviour {
          }
              public void ShopToStore()
              {
-                 status = "Menu";
+                 status = "Store";
                  GetComponent<MM_manager>().OBStore.TxtCash.text = PlayerPref.TotalDoller.ToString();
                  GetComponent<MM_manager>().OBStore.TxtMedal.text = PlayerPref.TotalMedal.ToString();
                  Store.MoveIn(GUIAnimSystem.eGUIMove.SelfAndChildren );

@@ -209,8 +209,8 @@ public class MM_manager : MonoBehaviour {
 
         PlayerPref.TotalDoller = PlayerPrefs.GetInt("TotalDoller");
         PlayerPref.TotalMedal = PlayerPrefs.GetInt("TotalMedal");
-        TotalArmor = PlayerPrefs.GetInt("TotalArmor");
-        TotalGrenade = PlayerPrefs.GetInt("TotalGarnade");
+        PlayerPref.TotalArmor = PlayerPrefs.GetInt("TotalArmor");
+        PlayerPref.TotalGrenade = PlayerPrefs.GetInt("TotalGarnade");
 
         defaultvaluesset();
         OBMenu.TxtCash.text = "" + PlayerPref.TotalDoller;
@@ -309,8 +309,8 @@ public class MM_manager : MonoBehaviour {
         //Totals
         OBWeapon.TxtTotalDaller.text = "" + PlayerPref.TotalDoller;
         OBWeapon.TxtTotalMedal.text =  "" + PlayerPref.TotalMedal;
-        OBWeapon.TxtTotalArmor.text =  "" + TotalArmor;
-        OBWeapon.TxtTotalGarnade.text = "" + TotalGrenade;
+        OBWeapon.TxtTotalArmor.text =  "" + PlayerPref.TotalArmor;
+        OBWeapon.TxtTotalGarnade.text = "" + PlayerPref.TotalGrenade;
 
         OBWeapon.TxtGunName.text = OBWeapon.GunName[Gun_Num];
         OBWeapon.CGarnade.SetActive(false);
