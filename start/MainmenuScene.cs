@@ -71,7 +71,8 @@ static class MainmenuScene
 			TxtCash = Kit.Label("Cash", score),
 		};
 
-		anim.Quest = Panel("Quest", canvas);
+		anim.Quest = Panel("Quest", canvas, true);
+		anim.Quest.startHidden = true;
 		GameObject quest = anim.Quest.gameObject;
 		manager.OBQuest = new MM_manager.Quest { TxtCash = Kit.Label("Cash", quest), TxtMedal = Kit.Label("Medal", quest) };
 		anim.QuestMedal = Kit.Add<GAui>("QuestMedal", quest, false);
@@ -123,12 +124,13 @@ static class MainmenuScene
 	static void BuildShop(MM_manager manager, MM_Animation anim, GameObject gunModal)
 	{
 		GameObject shop = anim.Shop.gameObject;
+		GameObject gunButtons = Kit.Obj("BtnGuns", shop), itemButtons = Kit.Obj("BtnOtherItem", shop, false);
 		string[] names = { "Sniper", "M4", "AK-47", "FNP-90" };
 		var w = manager.OBWeapon = new MM_manager.Weapon
 		{
 			GunName = names,
 			IsBuyedByDoller = new[] { true, true, true, false },
-			GunPrice = new[] { 0, 0, 30, 6 },
+			GunPrice = new[] { 0, 0, 30, 50 },
 			range = new[] { 60, 40, 50, 45 },
 			damage = new[] { 70, 50, 60, 40 },
 			accuracy = new[] { 80, 50, 45, 55 },
@@ -146,18 +148,18 @@ static class MainmenuScene
 			TxtTotalGarnade = Kit.Label("Grenades", shop),
 			TxtTotalArmor = Kit.Label("Armors", shop),
 			TxtGunName = Kit.Label("GunName", shop),
-			primary = Kit.Add<Image>("BtnPrimary", shop).gameObject,
-			secondary = Kit.Add<Image>("BtnSecondary", shop).gameObject,
+			primary = Kit.Add<Image>("BtnPrimary", gunButtons).gameObject,
+			secondary = Kit.Add<Image>("BtnSecondary", gunButtons).gameObject,
 			Select_Pr_Sec = Kit.Art("selected"),
 			UnSelect_Pr_Sec = Kit.Art("unselected"),
 			CSliders = Kit.Obj("Sliders", shop),
-			Buy = Kit.Obj("Buy", shop, false),
-			upgrade = Kit.Obj("Upgrade", shop, false),
-			ItemUpgrade = Kit.Obj("ItemUpgrade", shop, false),
+			Buy = Kit.Obj("Buy", gunButtons, false),
+			upgrade = Kit.Obj("Upgrade", gunButtons, false),
+			ItemUpgrade = Kit.Obj("ItemUpgrade", itemButtons, false),
 			CGarnade = Kit.Obj("CGarnade", shop, false),
 			CArmor = Kit.Obj("CArmor", shop, false),
-			BtnOtherItem = Kit.Obj("BtnOtherItem", shop, false),
-			BtnGuns = Kit.Obj("BtnGuns", shop),
+			BtnOtherItem = itemButtons,
+			BtnGuns = gunButtons,
 			LOfMondy = Dialog("Shopkeeper", shop, "Cash", "Medal", "Grenade", "Armor", "Cash_withoutnet", "Medal_withoutnet", "Grenade_withoutnet", "Armor_withoutnet"),
 			SWantoBuyGun = Dialog("BuyGun", shop),
 			SWantoBuyOtherItem = Dialog("BuyItem", shop, "Grenade", "Armor", "Grenade_withoutnet", "Armor_withoutnet"),
@@ -244,7 +246,7 @@ static class MainmenuScene
 	static void BuildServices()
 	{
 		GameObject ads = Kit.Obj("ADManager");
-		ads.AddComponent<ADManager>().Locale_area = ADManager.gnhw.EN;
+		ads.AddComponent<ADManager>().Locale_area = System.Environment.GetEnvironmentVariable("LOCALE") == "CN" ? ADManager.gnhw.CN : ADManager.gnhw.EN;
 		GameObject adCanvas = Kit.Obj("ADCanvas", ads);
 		adCanvas.AddComponent<Canvas>();
 		Kit.Obj("Image", adCanvas, false);
