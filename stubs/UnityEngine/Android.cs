@@ -2,7 +2,8 @@
 // classes the game calls through it. Each call goes to a C# stand-in of the Java class, which
 // answers as UnitySendMessage does: a SendMessage to the named object, delivered next frame.
 // - com.game.common.UnityMainActivity: the ad and billing SDK's side. Ads are only reported as
-//   shown; a rewarded video reports onVideoShow, onVideoComplete and onVideoClose to "ADManager".
+//   shown; a rewarded video reports onVideoShow, onVideoComplete and onVideoClose to "ADManager",
+//   or onVideoFailed when the internet is unreachable.
 //   pay is the billing stand-in: after a second it always answers unpaid (payFalse to
 //   "PayManager").
 // - com.unity3d.player.UnityPlayer.currentActivity: getGGtype gives the ad-frequency setting
@@ -98,6 +99,12 @@ namespace UnityEngine
 
 		public static void showVideo()
 		{
+			if (Application.internetReachability == NetworkReachability.NotReachable)
+			{
+				Debug.Log("[ads] no rewarded video: offline");
+				JavaSide.UnitySendMessage("ADManager", "onVideoFailed", "");
+				return;
+			}
 			Debug.Log("[ads] rewarded video played");
 			JavaSide.UnitySendMessage("ADManager", "onVideoShow", "");
 			JavaSide.UnitySendMessage("ADManager", "onVideoComplete", "");
