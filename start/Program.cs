@@ -10,8 +10,10 @@
 //   show [object]                  the object's subtree (the whole scene without one)
 //   prefs                          the PlayerPrefs
 //   quit
+// The PlayerPrefs are kept between runs in playerprefs.txt in the working directory.
 using System;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Text;
 using UnityEngine;
@@ -20,21 +22,30 @@ using UnityEngine.UI;
 public static class Program
 {
 	public const float FrameTime = 1f / 30f;
+	public const string PrefsFile = "playerprefs.txt";
 	static readonly CultureInfo Invariant = CultureInfo.InvariantCulture;
 
 	public static void Main()
 	{
-		Start();
+		Start(PrefsFile);
 		string line;
 		while ((line = Console.ReadLine()) != null && Run(line))
 		{
 		}
+		File.WriteAllLines(PrefsFile, PlayerPrefs.values.Select(p => (p.Value is int ? "int" : "float") + "\t" + p.Key + "\t" + string.Format(Invariant, "{0}", p.Value)));
 	}
 
-	// Starts the player afresh in "Logo", with the build's scenes in their order.
-	public static void Start()
+	// Starts the player afresh in "Logo", with the build's scenes in their order, and the
+	// PlayerPrefs of the file (a line each: int or float, key, value, between tabs) if one is given.
+	public static void Start(string prefsFile = null)
 	{
 		Engine.Reset();
+		if (prefsFile != null && File.Exists(prefsFile))
+			foreach (string[] p in File.ReadAllLines(prefsFile).Select(l => l.Split('\t')))
+				if (p[0] == "int")
+					PlayerPrefs.SetInt(p[1], int.Parse(p[2], Invariant));
+				else
+					PlayerPrefs.SetFloat(p[1], float.Parse(p[2], Invariant));
 		Application.identifier = AndroidMainfestConfig.packageName;
 		Engine.scenes.Clear();
 		Engine.scenes.Add(("Mainmenu", MainmenuScene.Build));
