@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -80,7 +81,11 @@ public class MainmenuTests : Play
 		Run("send Menu MenuToShop", "send Menu ShopToStore");
 		Assert.True(Active("Store"));
 		Assert.False(Active("Shop"));
-		Run("send Menu StoreToMenu", "key Escape");
+		Run("key Escape");
+		Assert.False(Active("Store"));
+		Assert.True(Active("MainMenu"));
+		Assert.False(Active("Exit_window"));
+		Run("key Escape");
 		Assert.True(Active("Exit_window"));
 	}
 
@@ -110,6 +115,7 @@ public class MainmenuTests : Play
 		Assert.False(Active("Gun1/lock"));
 		Assert.True(Active("Gun3/lock"));
 		Assert.Equal("30", Text("Gun3/price/Text"));
+		Assert.Equal("50", Text("Gun4/price/Text"));
 		Run("send Menu SelectGun 2");
 		Assert.Equal("AK-47", Text("GunName"));
 		Assert.Equal(50, Value("Sliders/Range"));
@@ -121,6 +127,7 @@ public class MainmenuTests : Play
 		Assert.False(Active("Gun_modal/Sniper"));
 		Run("send Menu SelectGun 3");
 		Assert.True(Active("CMedal"));
+		Assert.Equal("50", Text("CMedal/Text"));
 		Assert.False(Active("CDoller"));
 		Run("send Menu SelectGun 1");
 		Assert.True(Active("Gun_modal/M4"));
@@ -198,6 +205,7 @@ public class MainmenuTests : Play
 		Assert.Equal("手榴弹", Text("GunName"));
 		Assert.True(Active("CGarnade"));
 		Assert.False(Active("Gun_modal/Sniper"));
+		Assert.False(Object("Upgrade").activeInHierarchy);
 		Assert.Equal("3", Text("ItemUpgrade/price"));
 		Run("send Menu Buy_OtherItem");
 		Assert.True(Active("BuyItem/Panel/Grenade"));
@@ -212,6 +220,9 @@ public class MainmenuTests : Play
 		Assert.Equal("护甲", Text("GunName"));
 		Assert.True(Active("CArmor"));
 		Assert.True(Active("Shopkeeper/Panel/Armor"));
+		Run("send Menu SelectGun 0");
+		Assert.False(Object("ItemUpgrade").activeInHierarchy);
+		Assert.True(Object("Upgrade").activeInHierarchy);
 	}
 
 	[Fact]
@@ -237,8 +248,9 @@ public class MainmenuTests : Play
 	public void J12_QuestsShowSortedAndPayTheirMedals()
 	{
 		Open("Total Enemies Kills In All Missions", 20, "TotalMedal", 1);
-		Run("send Menu MenuToQuest", "wait 0.1");
 		Assert.Equal("02", Text("QuestCount"));
+		Assert.False(Active("Quest"));
+		Run("send Menu MenuToQuest", "wait 0.1");
 		Run("send QuestList resetQuest");
 		Assert.Equal(0, Value("quest1 (1)/Claim/No"));
 		Assert.Equal("击杀 10 个敌人", Text("quest1 (1)/Task"));
@@ -291,6 +303,10 @@ public class MainmenuTests : Play
 			Assert.True(Active("Reward/" + icon));
 			Assert.False(Active("Reward/cash"));
 		}
+		Run("key Escape", "send Menu MenuToShop", "send Menu Open_Waapon");
+		Assert.Equal(("1", "1"), (Text("Grenades"), Text("Armors")));
+		Assert.Contains("==onVideoFailed==", Run("net off", "send Menu GetMoreCash", "wait 0.1"));
+		Assert.Equal(15, Pref("TotalDoller"));
 	}
 
 	[Fact]
@@ -399,7 +415,7 @@ public class MainmenuTests : Play
 	[Fact]
 	public void GunsAreBoughtByMedalsAndOfflineTheAdOfferIsDimmed()
 	{
-		Open("TotalDoller", 30, "TotalMedal", 6);
+		Open("TotalDoller", 30, "TotalMedal", 50);
 		Shop();
 		Run("net off", "send Menu SelectGun 2", "send Menu Buy_Gun");
 		Assert.True(Active("BuyGun"));
@@ -514,23 +530,44 @@ public class MainmenuTests : Play
 	}
 
 	[Fact]
-	public void TheCnLocaleShowsTheLogoAndTakesTheAdFrequency()
+	public void TheCnLocaleShowsTheLogoTakesTheAdFrequencyAndHidesRemoveAds()
 	{
-		Open();
+		Environment.SetEnvironmentVariable("LOCALE", "CN");
 		Environment.SetEnvironmentVariable("GGTYPE", "2");
 		try
 		{
-			ADManager._instance.isGuoNei = true;
-			Run("send ADManager Start");
+			Open();
 		}
 		finally
 		{
+			Environment.SetEnvironmentVariable("LOCALE", null);
 			Environment.SetEnvironmentVariable("GGTYPE", null);
 		}
 		Assert.Equal(2, ADManager._instance.ggtype);
 		Assert.True(Active("ADCanvas/Image"));
+		Assert.False(Active("adbtn"));
 		Assert.Equal(1, Count(Run("send ADManager showInsert", "wait 2.5", "send ADManager showInsert"), "[ads] interstitial shown"));
 		Assert.False(Active("ADCanvas/Image"));
 		Assert.Contains("[toast] 在支付过程中", Run("send PayManager clickbtn_noad", "send PayManager clickbtn_noad"));
+	}
+
+	[Fact]
+	public void ThePrefsAreKeptInTheProgramsFileBetweenRuns()
+	{
+		string was = Directory.GetCurrentDirectory();
+		Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory().FullName);
+		try
+		{
+			Console.SetIn(new StringReader("wait 2.1\nsend Menu MenuToStore\nsend Menu GetMoreCash\nwait 0.1\nsend Menu MenuToSetting\nsend Sensitivity set_value 0.25\n"));
+			Program.Main();
+			Console.SetIn(new StringReader("quit\n"));
+			Program.Main();
+		}
+		finally
+		{
+			Directory.SetCurrentDirectory(was);
+		}
+		Assert.Equal((15, 0.25f, 2), (Pref("TotalDoller"), PlayerPrefs.GetFloat("sensivity"), Pref("Star 0")));
+		Assert.True(PlayerPrefs.HasKey("Temp_percentage =1"));
 	}
 }
