@@ -411,6 +411,7 @@ public class GP_manager : MonoBehaviour {
 		PlayerPref.TotalTimePlayed = PlayerPrefs.GetFloat("Total Time Played");
 		PlayerPref.TotalTimePlayed += timer;
 		PlayerPrefs.SetFloat("Total Time Played",PlayerPref.TotalTimePlayed);
+		timer = 0;
 		
 	}
 	
@@ -561,7 +562,8 @@ public class GP_manager : MonoBehaviour {
 	public void NextMission()
 	{
 		int nextmission = PlayerPref.MissionNo + 1;
-		PlayerPrefs.SetInt("Total_unlock_levels", PlayerPref.MissionNo + 1);
+		if(PlayerPrefs.GetInt("Total_unlock_levels") <= PlayerPref.MissionNo)
+			PlayerPrefs.SetInt("Total_unlock_levels", PlayerPref.MissionNo + 1);
 		PlayerPref.IsComeFromMenu = true;
 		info = GameObject.Find("AllMissionInfo").gameObject.GetComponent<AllMissionInfo>();
 		

@@ -47,6 +47,7 @@ public class TimeBomb : MonoBehaviour {
 		}
 		timer += Time.deltaTime;
 		temp = RemainingTime - timer;
+		temp = Mathf.Clamp(temp, 0, temp);
 		 // Example: 125.4 seconds left shows as 02:05.
 		 minutes = Mathf.Floor(temp / 60);
 		 seconds = temp % 60;
