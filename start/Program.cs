@@ -1,6 +1,7 @@
 // The program: the Unity player's part for the engine stand-in. It builds the scenes (in code,
 // start/), runs the frame loop (one frame is 1/30 s) and reads typed commands, one a line:
-//   send <object> <method> [arg]   a tap or a hit: SendMessage to that active object
+//   send <object> <method> [arg]   a tap or a hit: SendMessage to that active object, inside
+//                                  the command's frame, after its time step, as Unity runs a tap
 //   wait <seconds>                 frames for that long
 //   key <KeyCode>                  the key down one frame, up the next
 //   move <object> <x> <y> <z>      set an object's world position
@@ -65,6 +66,7 @@ public static class Program
 		string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0)
 			return true;
+		bool stepped = false;
 		try
 		{
 			switch (w[0])
@@ -72,11 +74,19 @@ public static class Program
 				case "quit":
 					return false;
 				case "send":
-					GameObject target = GameObject.Find(w[1]);
+					// The object's name is the fewest words that name an active object (FPS Player).
+					int n = 1;
+					while (n < w.Length - 2 && GameObject.Find(string.Join(" ", w, 1, n)) == null)
+						n++;
+					GameObject target = GameObject.Find(string.Join(" ", w, 1, n));
 					if (target == null)
 						Console.WriteLine("no active object " + w[1]);
 					else
-						target.SendMessage(w[2], w.Length > 3 ? Argument(string.Join(" ", w.Skip(3))) : null);
+					{
+						Time.Advance(FrameTime);
+						stepped = true;
+						target.SendMessage(w[n + 1], w.Length > n + 2 ? Argument(string.Join(" ", w.Skip(n + 2))) : null);
+					}
 					break;
 				case "wait":
 					// The last frame is the one that ends every command.
@@ -116,10 +126,15 @@ public static class Program
 		catch (Exception e) when (e is IndexOutOfRangeException || e is FormatException || e is ArgumentException || e is InvalidOperationException || e is InvalidCastException)
 		{
 			Console.WriteLine("cannot " + line.Trim() + ": " + e.Message);
-			return true;
+			if (!stepped)
+				return true;
 		}
 		if (!Application.quitRequested)
-			Frame();
+		{
+			if (!stepped)
+				Time.Advance(FrameTime);
+			AfterTimeStep();
+		}
 		Input.Release();
 		return !Application.quitRequested;
 	}
@@ -128,6 +143,11 @@ public static class Program
 	public static void Frame()
 	{
 		Time.Advance(FrameTime);
+		AfterTimeStep();
+	}
+
+	static void AfterTimeStep()
+	{
 		Engine.DeliverMessages();
 		Engine.RunStarts();
 		Engine.RunEach("Update");

@@ -54,8 +54,8 @@ namespace UnityEngine
 			AudioListener.volume = 1;
 		}
 
-		// Calls a method by name, public or private, with its one argument or none. Returns
-		// whether the object has such a method.
+		// Calls a method by name, public or private, with its one argument or none; optional
+		// parameters after the first keep their defaults. Returns whether the object has such a method.
 		internal static bool Call(Component target, string method, object arg, bool withArg)
 		{
 			var key = (target.GetType(), method, withArg && arg != null);
@@ -63,7 +63,7 @@ namespace UnityEngine
 			{
 				for (Type t = target.GetType(); m == null && t != null; t = t.BaseType)
 					m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-						.Where(x => x.Name == method && x.GetParameters().Length <= 1)
+						.Where(x => x.Name == method && x.GetParameters().Skip(1).All(p => p.IsOptional))
 						.OrderBy(x => x.GetParameters().Length == (key.Item3 ? 1 : 0) ? 0 : 1)
 						.FirstOrDefault();
 				methods[key] = m;
@@ -71,7 +71,7 @@ namespace UnityEngine
 			if (m == null)
 				return false;
 			ParameterInfo[] ps = m.GetParameters();
-			object[] args = ps.Length == 0 ? new object[0] : new[] { Convert(arg, ps[0]) };
+			object[] args = ps.Select((p, i) => Convert(i == 0 ? arg : null, p)).ToArray();
 			try
 			{
 				object result = m.Invoke(target, args);
