@@ -46,10 +46,16 @@ static class MissionScene
 		Camera weaponCamera = Kit.Add<Camera>("Weapon Camera", player);
 		GameObject weapons = Kit.Obj("Weapons", player);
 		PlayerWeapons order = weapons.AddComponent<PlayerWeapons>();
-		order.weaponOrder = new[] { Weapon("Sniper", weapons, true, 20, 40, 5), Weapon("Grenade", weapons, false, 3, 5, 1) };
+		// The primary and secondary guns chosen in the menu, named as the quests count their kills.
+		string[] guns = { "Sniper", "M4", "AK47", "FNP" };
+		order.weaponOrder = new[]
+		{
+			Weapon(guns[PlayerPrefs.GetInt("Primary")], weapons, true, 20, 40, 5),
+			Weapon(guns[PlayerPrefs.GetInt("Secandary", 1)], weapons, false, 20, 40, 5),
+			Weapon("Grenade", weapons, false, 3, 5, 1),
+		};
 		control.playerObj = player;
 		control.weaponObj = weapons;
-		PlayerPref.CurrentGun = order.weaponOrder[0];
 
 		// The HUD: each object is named after the field that holds it.
 		manager.is_apply_change = true;
@@ -90,6 +96,13 @@ static class MissionScene
 		GameObject panel = Kit.Obj("Panel", pause);
 		Kit.Obj("BOTTOM", panel, false);
 		Kit.Obj("BOTTOM_withoutnet", panel, false);
+		// The pause and resume buttons also show and hide the Pause panel.
+		Button pauseButton = Kit.Add<Button>("BtnPause", controls);
+		pauseButton.onClick.AddListener(manager.Pause);
+		pauseButton.onClick.AddListener(() => pause.SetActive(true));
+		Button resumeButton = Kit.Add<Button>("BtnResume", panel);
+		resumeButton.onClick.AddListener(manager.Resume);
+		resumeButton.onClick.AddListener(() => pause.SetActive(false));
 		manager.GPGamePause = new GP_manager.GP_GamePause { Pause = pause };
 		Fill(manager.GPGamePause, pause, "hint");
 		Fill(manager.GPGamePause, gp, "music");
@@ -115,7 +128,7 @@ static class MissionScene
 		Fill(shop, shop.Lackofcash.gameObject, "LackoffCash_Health", "LackoffCash_Bullet");
 		Fill(shop, gp, "counting", "AudioHeadShoot", "AudioSwipe");
 		shop.player = fpsPlayer;
-		shop.Grenade_amo = order.weaponOrder[1].GetComponent<WeaponBehavior>();
+		shop.Grenade_amo = order.weaponOrder[2].GetComponent<WeaponBehavior>();
 
 		// The intro: the typewriter chain (after the Info panel in missions 1 and 2), then the
 		// flying camera and the target task.

@@ -1,7 +1,8 @@
 // Stand-in for the FPS kit the missions are built on: the camera's links to the player and its
-// weapons, the player's hit points (0 to 100, reported to GP_Manager's Health), the ammo of the
-// weapon in hand (reported to GP_Manager's Ammo and Amo), and the enemies' damage: an enemy at
-// 0 hit points dies, counts a kill and is deactivated.
+// weapons, the player's hit points (0 to 100, reported to GP_Manager's Health), the weapon in
+// hand (the first of the two guns at the start; SwitchGun takes the other) and its ammo (reported
+// to GP_Manager's Ammo and Amo), and the enemies' damage: an enemy at 0 hit points dies, counts a
+// kill for GP_Manager and the hostage, and is deactivated.
 // Nothing is aimed, fired or animated here; the program sends the hits.
 using UnityEngine;
 
@@ -44,6 +45,24 @@ public class WeaponEffects : MonoBehaviour
 public class PlayerWeapons : MonoBehaviour
 {
 	public GameObject[] weaponOrder;
+	int current;
+
+	void Start() { Select(0); }
+
+	// Puts the gun in hand away and takes the other of the first two weapons.
+	public void SwitchGun()
+	{
+		weaponOrder[current].SetActive(false);
+		Select(1 - current);
+	}
+
+	void Select(int index)
+	{
+		current = PlayerPref.CurrentGunIndex = index;
+		PlayerPref.CurrentGun = weaponOrder[index];
+		PlayerPref.CurrentWeaponName = weaponOrder[index].name;
+		weaponOrder[index].SetActive(true);
+	}
 }
 
 public class WeaponBehavior : MonoBehaviour
@@ -52,6 +71,8 @@ public class WeaponBehavior : MonoBehaviour
 	public int maxAmmo;
 	public int bulletsLeft;
 	int shownAmmo = -1, shownLeft = -1;
+
+	void OnEnable() { shownAmmo = shownLeft = -1; }
 
 	// The weapon in hand reports its ammo to GP_Manager's HUD when it changes.
 	void Update()
@@ -84,6 +105,9 @@ public class CharacterDamage : MonoBehaviour
 		GameObject manager = GameObject.Find("GP_Manager");
 		if (manager != null)
 			manager.GetComponent<GP_manager>().KillEnemy();
+		GameObject hostage = GameObject.Find("Hostage");
+		if (hostage != null)
+			hostage.GetComponent<Hostage>().Rescue_hostage();
 		gameObject.SetActive(false);
 	}
 }

@@ -1,11 +1,21 @@
 // Stand-in for UnityEngine.UI and UnityEngine.Events: Canvas, Text, Image, Slider, Toggle,
 // Button and Sprite keep their values; setting a Slider's value or a Toggle's isOn fires
-// onValueChanged when it changes. Slider and Toggle are MonoBehaviours, as in Unity, so a tap is
-// a message to their setter (send Sound set_isOn false). Nothing is drawn.
+// onValueChanged when it changes. Slider, Toggle and Button are MonoBehaviours, as in Unity, so a
+// tap is a message to their setter (send Sound set_isOn false) or to Press, which runs an enabled
+// button's onClick (send BtnPause Press). Nothing is drawn.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
+	public delegate void UnityAction();
+
+	public class UnityEvent
+	{
+		readonly List<UnityAction> listeners = new List<UnityAction>();
+		public void AddListener(UnityAction call) { listeners.Add(call); }
+		public void Invoke() { foreach (var l in listeners.ToArray()) l(); }
+	}
+
 	public delegate void UnityAction<T0>(T0 arg0);
 
 	public class UnityEvent<T0>
@@ -46,7 +56,17 @@ namespace UnityEngine.UI
 		public float fillAmount = 1;
 	}
 
-	public class Button : Behaviour { }
+	public class Button : MonoBehaviour
+	{
+		public class ButtonClickedEvent : UnityEvent { }
+		public ButtonClickedEvent onClick = new ButtonClickedEvent();
+
+		void Press()
+		{
+			if (enabled)
+				onClick.Invoke();
+		}
+	}
 
 	public class Slider : MonoBehaviour
 	{
