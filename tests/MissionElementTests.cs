@@ -30,6 +30,14 @@ public class MissionElementTests : InMission
 	}
 
 	[Fact]
+	public void TheBombsClockStopsAtZeroWhenItsTimeIsOut()
+	{
+		Mission(2);
+		Run("wait 122");
+		Assert.Equal("00:00", Mesh("TxtTimeBump"));
+	}
+
+	[Fact]
 	public void DefusingPausesWhenTheAimLeavesAndResumesWhereItStopped()
 	{
 		Mission(2);
@@ -61,9 +69,11 @@ public class MissionElementTests : InMission
 	public void J38_TheHostageWaitsForItsKillsThenRunsToItsTargetAndIdles()
 	{
 		Mission(4);
-		Run("send Hostage Rescue_hostage", "wait 1");
+		Kill(1, 1);
+		Run("wait 1");
 		Assert.Equal(new Vector3(-20, 0, 10), Object("Hostage").transform.position);
-		Run("send Hostage Rescue_hostage", "wait 1");
+		Kill(2, 2);
+		Run("wait 1");
 		Assert.Equal("Run", Get<Animator>("Hostage").state);
 		Run("wait 3");
 		Assert.Equal("Idle", Get<Animator>("Hostage").state);

@@ -86,6 +86,9 @@ public class MissionTests : InMission
 		Assert.True(Active("bar_glow"));
 		Run("wait 1");
 		Assert.True(Active("GameOver"));
+		Assert.Equal(12, PlayerPrefs.GetInt("TotalDoller"));
+		Run("send GP_Manager Home");
+		Assert.Equal(12, PlayerPrefs.GetInt("TotalDoller"));
 	}
 
 	[Fact]
@@ -104,6 +107,10 @@ public class MissionTests : InMission
 		Assert.Equal(0, Time.timeScale);
 		Run("wait 0.7");
 		Assert.True(Active("EnjoyingWindow"));
+		float played = PlayerPrefs.GetFloat("Total Time Played");
+		Run("send GP_Manager Home");
+		Assert.InRange(played, 0.1f, 10);
+		Assert.Equal(played, PlayerPrefs.GetFloat("Total Time Played"));
 	}
 
 	[Fact]
@@ -152,15 +159,30 @@ public class MissionTests : InMission
 	}
 
 	[Fact]
+	public void TheMenusGunsAreCarriedAndKillsAndAmmoGoToTheGunInHand()
+	{
+		PlayerPrefs.SetInt("TotalDoller", 100);
+		Run("load Mainmenu", "wait 0.1", "send Menu MenuToShop", "send Menu Open_Waapon", "send Menu SelectGun 1", "send Menu Primary", "send Menu LoadLevel 1", "send GP_Manager Replay", "wait 0.1");
+		Assert.True(Active("M4"));
+		Assert.False(Active("Sniper"));
+		Kill(1, 1);
+		Run("send Weapons SwitchGun", "send GP_Manager useButon_Bullet");
+		Kill(2, 2);
+		Assert.Equal((1, 1), (PlayerPrefs.GetInt("Total Enemies Kills By Weapon M4"), PlayerPrefs.GetInt("Total Enemies Kills By Weapon Sniper")));
+		Assert.Equal((20, 26), (Get<WeaponBehavior>("M4").ammo, Sniper.ammo));
+		Assert.False(Active("M4"));
+	}
+
+	[Fact]
 	public void J22_HitsAndHealingShowOnThePowerBar()
 	{
 		Mission(1);
-		Player.ApplyDamage(70);
+		Run("send FPS Player ApplyDamage 70");
 		Assert.True(Active("bar_glow"));
 		Assert.False(Active("bar_simple"));
 		Assert.True(Active("healthanimation"));
 		Assert.Equal(0.3f, Get<Image>("bar_glow").fillAmount, 3);
-		Player.HealPlayer(10);
+		Run("send FPS Player HealPlayer 10");
 		Assert.True(Active("bar_simple"));
 		Assert.False(Active("healthanimation"));
 		Assert.Equal(40, PlayerPref.Health);
@@ -248,13 +270,15 @@ public class MissionTests : InMission
 	public void J28_PauseAndResumeOnlineOfflineAndByEscape()
 	{
 		Mission(1);
-		Run("send GP_Manager Pause");
+		Run("send BtnPause Press");
+		Assert.True(Active("Pause"));
 		Assert.True(Active("Panel/BOTTOM"));
 		Assert.NotEqual("", Text("Pause/hint"));
 		Assert.True(Get<AudioSource>("GP_Manager/music").paused);
 		Assert.False(Active("Minimap"));
 		Assert.Equal(0, Time.timeScale);
-		Run("send GP_Manager Resume");
+		Run("send BtnResume Press");
+		Assert.False(Active("Pause"));
 		Assert.True(Get<AudioSource>("GP_Manager/music").isPlaying);
 		Assert.True(Active("Minimap"));
 		Assert.Equal(1, Time.timeScale);
@@ -268,17 +292,22 @@ public class MissionTests : InMission
 		Run("send GP_Manager Resume", "key Escape");
 		Assert.True(Active("Pause"));
 		Assert.Equal(0, Time.timeScale);
+		Run("send BtnResume Press");
+		Assert.False(Active("Pause"));
+		Assert.Equal(1, Time.timeScale);
 	}
 
 	[Fact]
 	public void J29_ReplayHomeAndNextMission()
 	{
+		PlayerPrefs.SetInt("Total_unlock_levels", 4);
 		Mission(1);
 		GP_manager before = Get<GP_manager>("GP_Manager");
 		Run("send GP_Manager Replay", "wait 0.1");
 		Assert.NotSame(before, Get<GP_manager>("GP_Manager"));
 		Run("send GP_Manager NextMission", "wait 0.1");
 		Assert.Equal("Mission2", Application.loadedLevelName);
+		Assert.Equal(4, PlayerPrefs.GetInt("Total_unlock_levels"));
 		Assert.Equal(6, PlayerPref.TotalEnemy);
 		Assert.Equal(MissionScene.Tasks[1], Text("TxtTargetTask"));
 		Assert.True(Active("Info/title"));
