@@ -75,10 +75,11 @@ public static class Program
 					return false;
 				case "send":
 					// The object's name is the fewest words that name an active object (FPS Player).
-					int n = 1;
-					while (n < w.Length - 2 && GameObject.Find(string.Join(" ", w, 1, n)) == null)
-						n++;
-					GameObject target = GameObject.Find(string.Join(" ", w, 1, n));
+					int n = 0;
+					GameObject target;
+					do
+						target = GameObject.Find(string.Join(" ", w, 1, ++n));
+					while (target == null && n < w.Length - 2);
 					if (target == null)
 						Console.WriteLine("no active object " + w[1]);
 					else

@@ -16,7 +16,7 @@ public class GAui : MonoBehaviour
 
 	public void MoveIn() { startHidden = false; gameObject.SetActive(true); }
 	public void MoveIn(GUIAnimSystem.eGUIMove howToMove) { MoveIn(); }
-	public void MoveOut() { startHidden = false; gameObject.SetActive(false); }
+	public void MoveOut() { gameObject.SetActive(false); }
 	public void MoveOut(GUIAnimSystem.eGUIMove howToMove) { MoveOut(); }
 }
 
