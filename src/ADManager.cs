@@ -126,7 +126,7 @@ public class ADManager : MonoBehaviour {
 
     public void setTimeOut(System.Action acb,float time)
     {
-        times.Add(acb,time);
+        times[acb] = time;
     }
 
     void logo()
@@ -145,7 +145,7 @@ public class ADManager : MonoBehaviour {
 
             List<Action> keys = new List<Action>(times.Keys);
             
-            for (int i = 0; i < times.Count; i++)
+            for (int i = 0; i < keys.Count; i++)
             {
                 Action ke = keys[i];
                 float v = times[keys[i]];
@@ -153,8 +153,8 @@ public class ADManager : MonoBehaviour {
 
                 if (times[keys[i]] <= 0)
                 {
-                    keys[i]();
                     times.Remove(keys[i]);
+                    keys[i]();
                 }
 
             }
@@ -240,6 +240,8 @@ public class ADManager : MonoBehaviour {
     public void showVideo(ADCallback adc, int index)
     {
         action = null;
+        falsecb = null;
+        closecb = null;
         print("==showVideo==");
         ADIndex = index;
         adcallback = adc;
@@ -288,6 +290,7 @@ public class ADManager : MonoBehaviour {
     public void showVideo(System.Action action1, System.Action falsecb = null, System.Action closecb = null)
     {
         action = action1;
+        adcallback = null;
         this.falsecb = falsecb;
         this.closecb = closecb;
 

@@ -339,7 +339,7 @@ public class MM_manager : MonoBehaviour {
                 WPrice[i].SetActive(true);
                 //Upgrade
                 OBWeapon.CUpdrage[0].SetActive(true);
-                CurrentUpgradeGun_Level = OBWeapon.CUpdrage[1];
+                CurrentUpgradeGun_Level = OBWeapon.CUpdrage[0];
             }
             else
             {
@@ -838,14 +838,14 @@ public class MM_manager : MonoBehaviour {
             up_demage = upgragevalue(OBWeapon.upgDamage[Gun_Num], OBWeapon.damage[Gun_Num]);
             up_accuracy = upgragevalue(OBWeapon.upgAccuracy[Gun_Num], OBWeapon.accuracy[Gun_Num]);
 
-            plus_range = up_range * PlayerPrefs.GetInt("upgrade" + Gun_Num);
-            plus_demage = up_demage * PlayerPrefs.GetInt("upgrade" + Gun_Num);
-            plus_accuracy = up_accuracy * PlayerPrefs.GetInt("upgrade" + Gun_Num);
+            plus_range = up_range * (PlayerPrefs.GetInt("upgrade" + Gun_Num) + 1);
+            plus_demage = up_demage * (PlayerPrefs.GetInt("upgrade" + Gun_Num) + 1);
+            plus_accuracy = up_accuracy * (PlayerPrefs.GetInt("upgrade" + Gun_Num) + 1);
 
             //Slider BPlus = Slider
-            OBWeapon.slBPlusRange.value = OBWeapon.range[Gun_Num] + up_range * PlayerPrefs.GetInt("upgrade" + Gun_Num);
-            OBWeapon.slBPlusDamage.value = OBWeapon.damage[Gun_Num] + up_demage * PlayerPrefs.GetInt("upgrade" + Gun_Num);
-            OBWeapon.slBPlusAccuracy.value = OBWeapon.accuracy[Gun_Num] + up_accuracy * PlayerPrefs.GetInt("upgrade" + Gun_Num);
+            OBWeapon.slBPlusRange.value = OBWeapon.range[Gun_Num] + up_range * (PlayerPrefs.GetInt("upgrade" + Gun_Num) + 1);
+            OBWeapon.slBPlusDamage.value = OBWeapon.damage[Gun_Num] + up_demage * (PlayerPrefs.GetInt("upgrade" + Gun_Num) + 1);
+            OBWeapon.slBPlusAccuracy.value = OBWeapon.accuracy[Gun_Num] + up_accuracy * (PlayerPrefs.GetInt("upgrade" + Gun_Num) + 1);
 
 
         }

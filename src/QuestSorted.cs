@@ -313,6 +313,8 @@ public class Quest : MonoBehaviour {
 			}
 
 		}
+		items.RemoveRange (0, items.Count);
+		quest.Clear ();
 		totalquest = 0;
 		PlayerPref.TotalQuest = 0;
 		int per;
@@ -335,8 +337,6 @@ public class Quest : MonoBehaviour {
 		}
 
 
-		items.RemoveRange (0, items.Count);
-		quest.Clear ();
 		items = items.OrderByDescending (w => w.Percentage).ToList ();
 		LogItems ("Sorted");
 

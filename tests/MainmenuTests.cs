@@ -165,11 +165,14 @@ public class MainmenuTests : Play
 		Run("send Menu WeaponUpgrade 1");
 		Assert.True(Active("UpgradeGun"));
 		Assert.Equal(90, Value("BUpgRange"));
-		Run("send Menu YesUpdrage 1", "send Menu WeaponUpgrade 1");
 		Assert.Equal(70, Value("BPlusRange"));
 		Run("send Menu YesUpdrage 1");
-		Assert.Equal((5, 2, 10), (Pref("TotalDoller"), Pref("upgrade0"), Pref("PlusRange0")));
 		Assert.Equal(70, Value("Sliders/Range"));
+		Run("send Menu WeaponUpgrade 1");
+		Assert.Equal(80, Value("BPlusRange"));
+		Run("send Menu YesUpdrage 1");
+		Assert.Equal((5, 2, 20), (Pref("TotalDoller"), Pref("upgrade0"), Pref("PlusRange0")));
+		Assert.Equal(80, Value("Sliders/Range"));
 		Assert.True(Active("Bar2"));
 		Assert.Equal("45", Text("Upgrade/price"));
 		Run("send Menu WeaponUpgrade 1");
@@ -251,7 +254,6 @@ public class MainmenuTests : Play
 		Assert.Equal("02", Text("QuestCount"));
 		Assert.False(Active("Quest"));
 		Run("send Menu MenuToQuest", "wait 0.1");
-		Run("send QuestList resetQuest");
 		Assert.Equal(0, Value("quest1 (1)/Claim/No"));
 		Assert.Equal("击杀 10 个敌人", Text("quest1 (1)/Task"));
 		Assert.True(Active("quest1 (1)/Claim"));
@@ -527,6 +529,22 @@ public class MainmenuTests : Play
 		Assert.Contains("[sdk] game centre asked", output.ToString());
 		foreach (string line in new[] { "[ads] interstitial shown", "[sdk] exit dialog asked", "[sdk] privacy policy asked", "[sdk] more games asked", "[toast] hi" })
 			Assert.Contains(line, asked);
+	}
+
+	[Fact]
+	public void TimeOutsDueInOneFrameAllRunAndACallbackMayAddMore()
+	{
+		Open();
+		var calls = new List<string>();
+		ADManager ads = ADManager._instance;
+		ads.setTimeOut(() => calls.Add("first"), 0.01f);
+		ads.setTimeOut(() => calls.Add("second"), 0.01f);
+		Run("net on");
+		Assert.Equal(new[] { "first", "second" }, calls);
+		ads.setTimeOut(() => { ads.setTimeOut(() => calls.Add("third"), 0.01f); ads.setTimeOut(() => calls.Add("fourth"), 0.01f); }, 0.01f);
+		ads.setTimeOut(() => calls.Add("late"), 1f);
+		Assert.DoesNotContain("Exception", Run("net on", "net on"));
+		Assert.Equal(4, calls.Count);
 	}
 
 	[Fact]
