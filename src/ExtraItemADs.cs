@@ -134,6 +134,7 @@ public class ExtraItemADs : MonoBehaviour
 
 	public void lackofcash_out()
 	{
+		CancelInvoke("delaytimetozero");
 		Time.timeScale = 1f;
 		Lackofcash.MoveOut(GUIAnimSystem.eGUIMove.SelfAndChildren);
 	}

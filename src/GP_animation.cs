@@ -35,13 +35,14 @@ public class GP_animation : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Calling this again before the hide adds a second Invoke. The earlier pending hide can then
-	/// close the new text early.
+	/// Calling this again before the hide cancels the earlier pending hide, so the new text shows
+	/// its full ten seconds.
 	/// </summary>
 	public void ExtraTaskCompleteShow(string Task)
 	{
 		TxtExtraTaskComple.text = Task;
 		ExtraTaskComplete.MoveIn();
+		CancelInvoke("ExtraTaskCompleteHide");
 		Invoke("ExtraTaskCompleteHide", 10f);
 	}
 

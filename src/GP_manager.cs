@@ -172,8 +172,8 @@ public class GP_manager : MonoBehaviour {
 		if(PlayerPref.isExtraItemPick){
 			tempt=(60*(PlayerPref.DefuseBombTime)) - timer;
 			tempt = Mathf.Clamp(tempt, 0, tempt);  // countdown to 0
-			minutes = Mathf.Floor(tempt / 60f);
-			seconds = tempt % 60f;
+			minutes = Mathf.Floor(Mathf.Round(tempt) / 60f);
+			seconds = Mathf.Round(tempt) % 60f;
 			if(tempt<=10)
 			{
 				GPMain.TxtTime.color=Color.red;
@@ -183,8 +183,8 @@ public class GP_manager : MonoBehaviour {
 			}
 		}
 		else{
-			minutes = Mathf.Floor(timer / 60f);
-			seconds = timer % 60f;
+			minutes = Mathf.Floor(Mathf.Round(timer) / 60f);
+			seconds = Mathf.Round(timer) % 60f;
 		}
 		
 		// Output the current time

@@ -25,15 +25,18 @@ public class MineLight : MonoBehaviour {
 	}
 
 	void increasingPower(){
-		iTween.ValueTo (this.gameObject, iTween.Hash ("from", 0.25f, "to", 1.0f, "time", 0.35f, "eassetype", iTween.EaseType.easeInOutCubic, "onupdate", "colorUpdate" ,"oncomplete", "decreasingPower"));
+		iTween.ValueTo (this.gameObject, iTween.Hash ("from", 0.25f, "to", 1.0f, "time", 0.35f, "easetype", iTween.EaseType.easeInOutCubic, "onupdate", "colorUpdate" ,"oncomplete", "decreasingPower"));
 	}
 
 	void decreasingPower(){
-		iTween.ValueTo (this.gameObject, iTween.Hash ("from", 1.0f, "to", 0.25f, "time", 0.35f, "eassetype", iTween.EaseType.easeInOutCubic, "onupdate", "colorUpdate" ,"oncomplete", "increasingPower")); 
+		iTween.ValueTo (this.gameObject, iTween.Hash ("from", 1.0f, "to", 0.25f, "time", 0.35f, "easetype", iTween.EaseType.easeInOutCubic, "onupdate", "colorUpdate" ,"oncomplete", "increasingPower")); 
 	}
 
 
 	void Update () {
+		if (Target == null) {
+			return;
+		}
 		playerDistance = Vector3.Distance (Target.transform.position, transform.position);
 
 		if (PlayerPref.isMinesTextShow == false) {

@@ -49,8 +49,8 @@ public class TimeBomb : MonoBehaviour {
 		temp = RemainingTime - timer;
 		temp = Mathf.Clamp(temp, 0, temp);
 		 // Example: 125.4 seconds left shows as 02:05.
-		 minutes = Mathf.Floor(temp / 60);
-		 seconds = temp % 60;
+		 minutes = Mathf.Floor(Mathf.Round(temp) / 60);
+		 seconds = Mathf.Round(temp) % 60;
 		TxtTimeBump.text = string.Format ("{0:00}:{1:00}",minutes,seconds);
 		playerDistance = Vector3.Distance (Target.transform.position, transform.position);
 		RaycastHit hit;

@@ -119,6 +119,17 @@ public class MissionElementTests : InMission
 	}
 
 	[Fact]
+	public void AMineStartedWithoutThePlayerOnlyPulses()
+	{
+		Mission(5);
+		Object("FPS Player").SetActive(false);
+		GameObject mine = new GameObject("Mine");
+		mine.AddComponent<Renderer>();
+		mine.AddComponent<MineLight>();
+		Assert.DoesNotContain("Exception", Run("wait 0.2"));
+	}
+
+	[Fact]
 	public void WarningsShowOnce()
 	{
 		Mission(5);

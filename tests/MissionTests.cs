@@ -305,8 +305,9 @@ public class MissionTests : InMission
 		GP_manager before = Get<GP_manager>("GP_Manager");
 		Run("send GP_Manager Replay", "wait 0.1");
 		Assert.NotSame(before, Get<GP_manager>("GP_Manager"));
-		Run("send GP_Manager NextMission", "wait 0.1");
+		Run("send GP_Manager GameCompleted", "send GP_Manager NextMission", "wait 0.1");
 		Assert.Equal("Mission2", Application.loadedLevelName);
+		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(4, PlayerPrefs.GetInt("Total_unlock_levels"));
 		Assert.Equal(6, PlayerPref.TotalEnemy);
 		Assert.Equal(MissionScene.Tasks[1], Text("TxtTargetTask"));
@@ -377,7 +378,9 @@ public class MissionTests : InMission
 		Assert.True(Active("Lackofcash/LackoffCash_Health"));
 		Assert.False(Active("health"));
 		Assert.Equal(50, Player.hitPoints);
-		Run("send GP_Manager lackofcash_out", "send GP_Manager useButon_Bullet");
+		Run("send GP_Manager lackofcash_out", "wait 1.5");
+		Assert.Equal(1, Time.timeScale);
+		Run("send GP_Manager useButon_Bullet");
 		Assert.True(Active("Lackofcash/LackoffCash_Bullet"));
 		Assert.False(Active("Lackofcash/LackoffCash_Health"));
 		Assert.Equal(20, Sniper.ammo);
