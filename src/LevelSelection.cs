@@ -75,12 +75,14 @@ public class LevelSelection : MonoBehaviour
         }// for loop
         PlayerPrefs.SetInt("is_car_buyed" + 0, 1);
         
+        car_name_img.sprite = car_name_sprite[carmodel];
         if (PlayerPrefs.GetInt("is_car_buyed" + carmodel) == 0)
         {
             is_car_buyed = false;
             btn_play_car.sprite = btn_play_car_img[1];
             btn_buy_car.sprite = btn_buy_car_img[0];
             car_price_img.sprite = car_price_sprite[carmodel];
+            locks.SetActive(true);
         }
         else
         {
@@ -89,7 +91,8 @@ public class LevelSelection : MonoBehaviour
             is_car_buyed = true;
             btn_play_car.sprite = btn_play_car_img[0];
             btn_buy_car.sprite = btn_buy_car_img[1];
-            car_price_img.sprite = car_price_sprite[carmodel];
+            car_price_img.sprite = car_price_sprite[carmodel > 0 ? 6 : 0];
+            locks.SetActive(false);
         }
 
         Total_coins.text = "" + PlayerPrefs.GetInt("total_coin");
@@ -133,10 +136,12 @@ public class LevelSelection : MonoBehaviour
             if ((portion_no * Text_levelno.Length + i) >= (total_level_unlock))
             {
                 lock_[i].SetActive(true);
+                Text_levelno[i].gameObject.SetActive(false);
             }
             else
             {
                 lock_[i].SetActive(false);
+                Text_levelno[i].gameObject.SetActive(true);
             }
         }
     }
@@ -153,10 +158,12 @@ public class LevelSelection : MonoBehaviour
             if ((portion_no * Text_levelno.Length + i) >= (total_level_unlock))
             {
                 lock_[i].SetActive(true);
+                Text_levelno[i].gameObject.SetActive(false);
             }
             else
             {
                 lock_[i].SetActive(false);
+                Text_levelno[i].gameObject.SetActive(true);
             }
         }
     }
