@@ -843,9 +843,9 @@ public class MM_manager : MonoBehaviour {
             plus_accuracy = up_accuracy * (PlayerPrefs.GetInt("upgrade" + Gun_Num) + 1);
 
             //Slider BPlus = Slider
-            OBWeapon.slBPlusRange.value = OBWeapon.range[Gun_Num] + up_range * (PlayerPrefs.GetInt("upgrade" + Gun_Num) + 1);
-            OBWeapon.slBPlusDamage.value = OBWeapon.damage[Gun_Num] + up_demage * (PlayerPrefs.GetInt("upgrade" + Gun_Num) + 1);
-            OBWeapon.slBPlusAccuracy.value = OBWeapon.accuracy[Gun_Num] + up_accuracy * (PlayerPrefs.GetInt("upgrade" + Gun_Num) + 1);
+            OBWeapon.slBPlusRange.value = OBWeapon.range[Gun_Num] + plus_range;
+            OBWeapon.slBPlusDamage.value = OBWeapon.damage[Gun_Num] + plus_demage;
+            OBWeapon.slBPlusAccuracy.value = OBWeapon.accuracy[Gun_Num] + plus_accuracy;
 
 
         }
