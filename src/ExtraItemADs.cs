@@ -70,7 +70,7 @@ public class ExtraItemADs : MonoBehaviour
 	{
 		// Hiding the health panel at start also puts Time.timeScale back to 1.
 		healthAnimate_out();
-		GUIAnimSystem.Instance.SetGraphicRaycasterEnable(m_Canvas, b: true);
+		GUIAnimSystem.Instance.SetGraphicRaycasterEnable(m_Canvas, true);
 		Cash.MoveIn();
 		// Needs a main camera with CameraControl. weaponObj is later overwritten with the current
 		// gun.
@@ -80,7 +80,7 @@ public class ExtraItemADs : MonoBehaviour
 
 	private void Awake()
 	{
-		if (base.enabled)
+		if (enabled)
 		{
 			// Panels then move only when these methods call them.
 			GUIAnimSystem.Instance.m_AutoAnimation = false;
@@ -164,7 +164,7 @@ public class ExtraItemADs : MonoBehaviour
 				counting.Play();
 				// Counts the shown cash down over one second, for example from 250 to 150.
 				// stopsound ends the counting sound when the count finishes.
-				iTween.ValueTo(base.gameObject, iTween.Hash("from", PlayerPref.TotalDoller, "to", PlayerPref.TotalDoller - 100, "time", 1.0, "onupdate", "shopCashAnaimation", "oncomplete", "stopsound"));
+				iTween.ValueTo(gameObject, iTween.Hash("from", PlayerPref.TotalDoller, "to", PlayerPref.TotalDoller - 100, "time", 1.0, "onupdate", "shopCashAnaimation", "oncomplete", "stopsound"));
 				// The tween has already captured the old total, so deducting here doesn't change
 				// the animation.
 				PlayerPref.TotalDoller -= 100;
@@ -174,8 +174,8 @@ public class ExtraItemADs : MonoBehaviour
 			}
 			else
 			{
-				LackoffCash_Health.SetActive(value: true);
-				LackoffCash_Bullet.SetActive(value: false);
+				LackoffCash_Health.SetActive(true);
+				LackoffCash_Bullet.SetActive(false);
 				Lackofcashw();
 			}
 		}
@@ -203,7 +203,7 @@ public class ExtraItemADs : MonoBehaviour
 			{
 				WeaponBehaviorComponent.ammo += 6;
 				counting.Play();
-				iTween.ValueTo(base.gameObject, iTween.Hash("from", PlayerPref.TotalDoller, "to", PlayerPref.TotalDoller - 100, "time", 1.0, "onupdate", "shopCashAnaimation", "oncomplete", "stopsound"));
+				iTween.ValueTo(gameObject, iTween.Hash("from", PlayerPref.TotalDoller, "to", PlayerPref.TotalDoller - 100, "time", 1.0, "onupdate", "shopCashAnaimation", "oncomplete", "stopsound"));
 				PlayerPref.TotalDoller -= 100;
 				PlayerPrefs.SetInt("TotalDoller", PlayerPref.TotalDoller);
 				ammoPick_in();
@@ -213,8 +213,8 @@ public class ExtraItemADs : MonoBehaviour
 		}
 		else
 		{
-			LackoffCash_Health.SetActive(value: false);
-			LackoffCash_Bullet.SetActive(value: true);
+			LackoffCash_Health.SetActive(false);
+			LackoffCash_Bullet.SetActive(true);
 			Lackofcashw();
 		}
 	}
@@ -342,8 +342,8 @@ public class ExtraItemADs : MonoBehaviour
 			PlayerPref.TotalMedal = PlayerPrefs.GetInt("TotalMedal");
 			PlayerPref.TotalMedal += 3;
 			PlayerPrefs.SetInt("TotalMedal", PlayerPref.TotalMedal);
-			base.gameObject.GetComponent<GP_manager>().GPMain.TxtMedal.text = PlayerPref.TotalMedal.ToString();
-		}, null, null);
+			gameObject.GetComponent<GP_manager>().GPMain.TxtMedal.text = PlayerPref.TotalMedal.ToString();
+		});
 	}
 
 	public void GetArmorInGame()
@@ -354,9 +354,9 @@ public class ExtraItemADs : MonoBehaviour
 			{
 				PlayerPref.TotalArmor++;
 				PlayerPrefs.SetInt("TotalArmor", PlayerPref.TotalArmor);
-				base.gameObject.GetComponent<GP_manager>().GPMain.TxtArmor.text = PlayerPref.TotalArmor.ToString();
-				base.gameObject.GetComponent<GP_manager>().ArmorAdsShow();
-			}, null, null);
+				gameObject.GetComponent<GP_manager>().GPMain.TxtArmor.text = PlayerPref.TotalArmor.ToString();
+				gameObject.GetComponent<GP_manager>().ArmorAdsShow();
+			});
 		}
 	}
 
@@ -369,8 +369,8 @@ public class ExtraItemADs : MonoBehaviour
 				PlayerPref.TotalDoller = PlayerPrefs.GetInt("TotalDoller");
 				PlayerPref.TotalDoller += 30;
 				PlayerPrefs.SetInt("TotalDoller", PlayerPref.TotalDoller);
-				base.gameObject.GetComponent<GP_manager>().GPMain.TxtCash.text = PlayerPref.TotalDoller.ToString();
-			}, null, null);
+				gameObject.GetComponent<GP_manager>().GPMain.TxtCash.text = PlayerPref.TotalDoller.ToString();
+			});
 		}
 	}
 
@@ -385,8 +385,8 @@ public class ExtraItemADs : MonoBehaviour
 				// spelling.
 				PlayerPrefs.SetInt("TotalGarnade", PlayerPref.TotalGrenade);
 				FreeGrenade_in();
-				base.gameObject.GetComponent<GP_manager>().GPMain.TxtGarnade.text = PlayerPref.TotalGrenade.ToString();
-			}, null, null);
+				gameObject.GetComponent<GP_manager>().GPMain.TxtGarnade.text = PlayerPref.TotalGrenade.ToString();
+			});
 		}
 	}
 
@@ -394,7 +394,7 @@ public class ExtraItemADs : MonoBehaviour
 	{
 		if (ADManager._instance != null)
 		{
-			ADManager._instance.showVideo(HealthAdsByVedioAds, null, null);
+			ADManager._instance.showVideo(HealthAdsByVedioAds);
 		}
 	}
 
@@ -402,7 +402,7 @@ public class ExtraItemADs : MonoBehaviour
 	{
 		if (ADManager._instance != null)
 		{
-			ADManager._instance.showVideo(BulletAdsByVedioAds, null, null);
+			ADManager._instance.showVideo(BulletAdsByVedioAds);
 		}
 	}
 

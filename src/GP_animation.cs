@@ -17,7 +17,7 @@ public class GP_animation : MonoBehaviour
 	{
 		// Fills in the task text before any show call can display it.
 		TxtTargetTask.text = PlayerPref.MissionTask.ToString();
-		if (base.enabled)
+		if (enabled)
 		{
 			GUIAnimSystem.Instance.m_AutoAnimation = false;
 		}

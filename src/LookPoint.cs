@@ -8,6 +8,6 @@ public class LookPoint : MonoBehaviour
 	private void OnDrawGizmos()
 	{
 		Gizmos.color = Color.cyan;
-		Gizmos.DrawWireSphere(base.transform.position, 0.25f);
+		Gizmos.DrawWireSphere(transform.position, 0.25f);
 	}
 }

@@ -8,6 +8,6 @@ public class LookTarget : MonoBehaviour
 	private void OnDrawGizmos()
 	{
 		Gizmos.color = Color.cyan;
-		Gizmos.DrawSphere(base.transform.position, 0.25f);
+		Gizmos.DrawSphere(transform.position, 0.25f);
 	}
 }
