@@ -106,7 +106,6 @@ public class ADManager : MonoBehaviour {
         entergameCenter = transform.Find("ADCanvas").Find("ADTest").Find("gameCenterDialog").gameObject;
 
 
-        int h = Screen.height;
         float height = banerobj.GetComponent<RectTransform>().rect.height;
         banerobj.transform.position = new Vector3(banerobj.transform.position.x,height/2, banerobj.transform.position.z);
 
@@ -147,14 +146,13 @@ public class ADManager : MonoBehaviour {
             
             for (int i = 0; i < keys.Count; i++)
             {
-                Action ke = keys[i];
-                float v = times[keys[i]];
-                times[ke] = times[ke] -= Time.unscaledDeltaTime;
+                Action key = keys[i];
+                times[key] -= Time.unscaledDeltaTime;
 
-                if (times[keys[i]] <= 0)
+                if (times[key] <= 0)
                 {
-                    times.Remove(keys[i]);
-                    keys[i]();
+                    times.Remove(key);
+                    key();
                 }
 
             }

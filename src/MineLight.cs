@@ -8,7 +8,7 @@ public class MineLight : MonoBehaviour {
 	private float playerDistance;
 	void Start(){
 		
-		this.rend = gameObject.GetComponent<Renderer>().GetComponent<Renderer>();
+		this.rend = gameObject.GetComponent<Renderer>();
 
 		Debug.Log ("pack id   =   " + Application.identifier);
 		increasingPower ();

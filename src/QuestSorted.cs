@@ -186,8 +186,8 @@ public class Quest : MonoBehaviour {
 			}
 			if (i == 2 || i == 12 || i == 22 || i == 32 || i == 42 || i == 52 || i == 62 || i == 72 || i == 82 || i == 92) {
 				if (PlayerPrefs.GetInt ("TaskCompleted" + i) == 0) {
-					int Total_enemies = PlayerPrefs.GetInt ("Total Enemies Kill In Mission" + (int)((i / 10) + 1));
-					int target_enemy = PlayerPrefs.GetInt ("Total Enemy In Mission " + (int)((i / 10) + 1));
+					int Total_enemies = PlayerPrefs.GetInt ("Total Enemies Kill In Mission" + ((i / 10) + 1));
+					int target_enemy = PlayerPrefs.GetInt ("Total Enemy In Mission " + ((i / 10) + 1));
 
 
 					if (target_enemy != 0) {
@@ -200,8 +200,8 @@ public class Quest : MonoBehaviour {
 			}
 			if (i == 8 || i == 18 || i == 28 || i == 38 || i == 48 || i == 58 || i == 68 || i == 78 || i == 88 || i == 98) {
 				if (PlayerPrefs.GetInt ("TaskCompleted" + i) == 0) {
-					int Total_enemies = PlayerPrefs.GetInt ("Total Enemies Kill In Mission" + (int)((i / 10) + 1 + 10));
-					int target_enemy = PlayerPrefs.GetInt ("Total Enemy In Mission " + (int)((i / 10) + 1 + 10));
+					int Total_enemies = PlayerPrefs.GetInt ("Total Enemies Kill In Mission" + ((i / 10) + 1 + 10));
+					int target_enemy = PlayerPrefs.GetInt ("Total Enemy In Mission " + ((i / 10) + 1 + 10));
 					if (target_enemy != 0) {
 						percentage = Total_enemies * 100 / target_enemy;
 						percentage = Mathf.Clamp (percentage, -10, 100);

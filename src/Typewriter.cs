@@ -106,9 +106,7 @@ public class Typewriter : MonoBehaviour
     }
     public void delayf()
     {
-        GameObject GP_Manager = null;
-
-        GP_Manager = GameObject.Find("GP_Manager").gameObject;
+        GameObject GP_Manager = GameObject.Find("GP_Manager").gameObject;
 		if (FlyingCamera != null) {
 			FlyingCamera.SetActive (true);				
 				}

@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's plain services: Time (scaled and unscaled), Input (the keys the
-// program presses), PlayerPrefs (in memory), Application, SceneManager, Screen, QualitySettings,
+// program presses), PlayerPrefs (in memory), Application, SceneManager, QualitySettings,
 // Cursor, Random, Mathf, Vector3, Color, Debug (prints), the inspector attributes and Gizmos
 // (editor drawing: nothing at run time).
 using System;
@@ -93,12 +93,6 @@ namespace UnityEngine
 	{
 		public float progress { get; internal set; }
 		public bool isDone { get; internal set; }
-	}
-
-	public static class Screen
-	{
-		public static int width { get { return 1280; } }
-		public static int height { get { return 720; } }
 	}
 
 	public static class QualitySettings
