@@ -92,7 +92,7 @@ public class GP_manager : MonoBehaviour {
 	float armortime=1f;
 	float minutes;
 	float seconds;
-	float tempt;
+	float timeLeft;
 	public static float timer;
 	int bulletLeft;	
 	public AllMissionInfo info;
@@ -170,15 +170,15 @@ public class GP_manager : MonoBehaviour {
 		timer += Time.deltaTime ;
 
 		if(PlayerPref.isExtraItemPick){
-			tempt=(60*(PlayerPref.DefuseBombTime)) - timer;
-			tempt = Mathf.Clamp(tempt, 0, tempt);  // countdown to 0
-			minutes = Mathf.Floor(Mathf.Round(tempt) / 60f);
-			seconds = Mathf.Round(tempt) % 60f;
-			if(tempt<=10)
+			timeLeft=(60*(PlayerPref.DefuseBombTime)) - timer;
+			timeLeft = Mathf.Clamp(timeLeft, 0, timeLeft);  // countdown to 0
+			minutes = Mathf.Floor(Mathf.Round(timeLeft) / 60f);
+			seconds = Mathf.Round(timeLeft) % 60f;
+			if(timeLeft<=10)
 			{
 				GPMain.TxtTime.color=Color.red;
 			}
-			if(tempt <=0){
+			if(timeLeft <=0){
 				Timeover(Camera.main.transform.position);
 			}
 		}

@@ -11,7 +11,7 @@ public class Hostage : MonoBehaviour
 	public Transform Player;		// Player position 
 	Animator anim;
 	bool isDead;
-	GP_manager Ob_GPmanaer;
+	GP_manager Ob_GPmanager;
 	
 	float playerDistance;
 	float TargetDistance;
@@ -22,7 +22,7 @@ public class Hostage : MonoBehaviour
 		agent = GetComponent<UnityEngine.AI.NavMeshAgent>();	
 		anim = GetComponent<Animator>();
 		if(PlayerPref.is_apply_chang)
-			Ob_GPmanaer=GameObject.Find("GP_Manager").GetComponent<GP_manager>();
+			Ob_GPmanager=GameObject.Find("GP_Manager").GetComponent<GP_manager>();
 
 		anim.SetLayerWeight(1, 1.0f);
 	}
@@ -92,7 +92,7 @@ public class Hostage : MonoBehaviour
 	// Show window gameover
 	public void ShowWindowGameover()
 	{
-		if(Ob_GPmanaer!=null)
-			Ob_GPmanaer.GameOver();
+		if(Ob_GPmanager!=null)
+			Ob_GPmanager.GameOver();
 	}
 }

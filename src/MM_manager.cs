@@ -1101,10 +1101,10 @@ public class MM_manager : MonoBehaviour {
         OBScore.TxtMedal.text = "" + PlayerPrefs.GetInt("TotalMedal");
         OBScore.TxtCash.text = "" + PlayerPrefs.GetInt("TotalDoller");
 
-        float temp = PlayerPrefs.GetFloat("Total Time Played");
+        float timePlayed = PlayerPrefs.GetFloat("Total Time Played");
 
-        float min = Mathf.Floor(temp / 60);
-        float sec = temp % 60;
+        float min = Mathf.Floor(timePlayed / 60);
+        float sec = timePlayed % 60;
         OBScore.TxtTotalTime.text = string.Format("{0:00}:{1:00}", min, sec);
     }
 
@@ -1203,8 +1203,8 @@ public class MM_manager : MonoBehaviour {
 
     public void QuestTaskComplete(GameObject gm)
     {
-        int tp = (int)gm.transform.Find("No").GetComponent<Slider>().value;
-        PlayerPrefs.SetInt("TaskCompleted" + tp, 1);
+        int taskNo = (int)gm.transform.Find("No").GetComponent<Slider>().value;
+        PlayerPrefs.SetInt("TaskCompleted" + taskNo, 1);
 
         int PriceMedal = (int)gm.transform.Find("Price").GetComponent<Slider>().value;
 
@@ -1219,7 +1219,7 @@ public class MM_manager : MonoBehaviour {
         PlayerPrefs.SetInt("TotalMedal", PlayerPref.TotalMedal);
         OBQuest.TxtCash.text = "" + PlayerPref.TotalDoller;
 
-        PlayerPrefs.SetInt("Temp_percentage =" + tp, -10 * tp);
+        PlayerPrefs.SetInt("Temp_percentage =" + taskNo, -10 * taskNo);
 
         PlayerPref.TotalQuest--;
 

@@ -4,7 +4,7 @@ public class MineLight : MonoBehaviour {
 	Renderer rend;
 
 	Transform Target;
-	private ExtraItemADs Ob_GPmanaer;
+	private ExtraItemADs Ob_ExtraItemADs;
 	private float playerDistance;
 	void Start(){
 		
@@ -16,7 +16,7 @@ public class MineLight : MonoBehaviour {
 			this.Target = GameObject.Find ("FPS Player").transform;
 		}
 		if (PlayerPref.is_apply_chang) {
-			Ob_GPmanaer = GameObject.Find ("GP_Manager").GetComponent<ExtraItemADs> ();
+			Ob_ExtraItemADs = GameObject.Find ("GP_Manager").GetComponent<ExtraItemADs> ();
 		}
 	}
 
@@ -41,8 +41,8 @@ public class MineLight : MonoBehaviour {
 
 		if (PlayerPref.isMinesTextShow == false) {
 			if (playerDistance <= 9) {
-				if (Ob_GPmanaer != null) {
-					Ob_GPmanaer.MinesNearby_in ();
+				if (Ob_ExtraItemADs != null) {
+					Ob_ExtraItemADs.MinesNearby_in ();
 				}
 				PlayerPref.isMinesTextShow = true;
 			}

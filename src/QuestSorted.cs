@@ -149,7 +149,7 @@ public class Quest : MonoBehaviour {
 		QuestTask [89] = "距离射击 （"+this.Target [89] +"米）";
 		QuestTask [99] = "距离射击 （"+this.Target [99] +"米）";
 
-		int enemies1 = PlayerPrefs.GetInt ("Total Enemies Kills In All Missions");
+		int total_kills = PlayerPrefs.GetInt ("Total Enemies Kills In All Missions");
 		int headshot = PlayerPrefs.GetInt("Total HeadShot");
 		float playtime = PlayerPrefs.GetFloat ("Total Time Played");
 		int total_enimies_sniper = PlayerPrefs.GetInt ("Total Enemies Kills By Weapon Sniper");
@@ -167,7 +167,7 @@ public class Quest : MonoBehaviour {
 			if (i == 0 || i == 10 || i == 20 || i == 30 || i == 40 || i == 50 || i == 60 || i == 70 || i == 80 || i == 90) {
 				if (PlayerPrefs.GetInt ("TaskCompleted" + i) == 0) {
 					if (Target [i] != 0) {
-						percentage = enemies1 * 100 / Target [i];
+						percentage = total_kills * 100 / Target [i];
 					} else {
 						percentage = 0;
 					}

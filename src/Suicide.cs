@@ -34,8 +34,8 @@ public class Suicide : MonoBehaviour
 				is_suiciderNearbyShow = true;
 				if(GameObject.Find("GP_Manager").gameObject.GetComponent<ExtraItemADs>())
 				{
-					GameObject cb = GameObject.Find("GP_Manager");
-					cb.gameObject.GetComponent<ExtraItemADs>().ExtraTextShow_in();
+					GameObject GP_Manager = GameObject.Find("GP_Manager");
+					GP_Manager.GetComponent<ExtraItemADs>().ExtraTextShow_in();
 				}
 			}
 
@@ -53,8 +53,8 @@ public class Suicide : MonoBehaviour
 
 		if(GameObject.Find("GP_Manager").gameObject.GetComponent<GP_manager>())
 		{
-			GameObject cb = GameObject.Find("GP_Manager");
-			cb.gameObject.GetComponent<GP_manager>().Timeover(transform.position);
+			GameObject GP_Manager = GameObject.Find("GP_Manager");
+			GP_Manager.GetComponent<GP_manager>().Timeover(transform.position);
 			isDead = true;
 		}
 

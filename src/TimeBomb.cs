@@ -6,9 +6,9 @@ public class TimeBomb : MonoBehaviour {
 	private float seconds;
 	private float RemainingTime = 5;
 	private float timer;
-	private float temp;
+	private float timeLeft;
 	public AudioSource AsBombDifuse;
-	private bool IsDifuseBump;
+	private bool IsBombDefused;
 	private Camera mainCamera;
 	public GameObject SparkEffect;
 	public GameObject TxtDiffuse;
@@ -19,7 +19,7 @@ public class TimeBomb : MonoBehaviour {
     private Transform Target;
     private float vl;
 	public bl_MiniMapItem MMIcon;
-	private bool IsStartDufusingBomp;
+	private bool IsStartDefusingBomb;
 
 	void Start () {
 		timer = 0;
@@ -39,18 +39,18 @@ public class TimeBomb : MonoBehaviour {
 	}
 	// Update is called once per frame
 	void Update () {
-		if (temp <= 0) {
+		if (timeLeft <= 0) {
 			TxtTimeBump.text = string.Format ("{0:00}:{1:00}",0,0);
 		}
-		if (IsDifuseBump) {
+		if (IsBombDefused) {
 			return;
 		}
 		timer += Time.deltaTime;
-		temp = RemainingTime - timer;
-		temp = Mathf.Clamp(temp, 0, temp);
+		timeLeft = RemainingTime - timer;
+		timeLeft = Mathf.Clamp(timeLeft, 0, timeLeft);
 		 // Example: 125.4 seconds left shows as 02:05.
-		 minutes = Mathf.Floor(Mathf.Round(temp) / 60);
-		 seconds = Mathf.Round(temp) % 60;
+		 minutes = Mathf.Floor(Mathf.Round(timeLeft) / 60);
+		 seconds = Mathf.Round(timeLeft) % 60;
 		TxtTimeBump.text = string.Format ("{0:00}:{1:00}",minutes,seconds);
 		playerDistance = Vector3.Distance (Target.transform.position, transform.position);
 		RaycastHit hit;
@@ -60,8 +60,8 @@ public class TimeBomb : MonoBehaviour {
 			// the camera within 6 units of this bomb.
 			if (Physics.Raycast (mainCamera.transform.position, mainCamera.transform.forward, out hit, 5f)) {
 				if (hit.collider.tag == "timeBomb" && playerDistance < 6) {
-					if (!IsStartDufusingBomp) {
-						IsStartDufusingBomp = true;
+					if (!IsStartDefusingBomb) {
+						IsStartDefusingBomb = true;
 
 						// Counts defusetime down to 1 over half its value in seconds: 6 to 1 takes
 						// 3 s.
@@ -70,11 +70,11 @@ public class TimeBomb : MonoBehaviour {
 						
 					
 				} else {
-					if (IsStartDufusingBomp) {
+					if (IsStartDefusingBomb) {
 						// defusetime keeps the last tweened value, so looking back resumes:
 						// stopped at 4, it runs 4 to 1 over 2 s.
 						iTween.Stop (gameObject);
-						IsStartDufusingBomp = false;
+						IsStartDefusingBomb = false;
 					}
 				}
 			
@@ -83,7 +83,7 @@ public class TimeBomb : MonoBehaviour {
 	}
 	void StartDefusingBomb()
 	{
-		IsStartDufusingBomp = true;
+		IsStartDefusingBomb = true;
 	}
 	void EndDefusingBomb()
 	{
@@ -106,7 +106,7 @@ public class TimeBomb : MonoBehaviour {
 		}
 		gameObject.GetComponent<AudioSource> ().enabled = false;
 		// From here Update returns early, freezing the countdown and the raycast.
-		IsDifuseBump = true;
+		IsBombDefused = true;
 		TxtTimeBump.text ="STOP";
 		Bar.text =string.Empty;
 		SparkEffect.SetActive (true);

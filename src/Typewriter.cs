@@ -68,19 +68,19 @@ public class Typewriter : MonoBehaviour
     IEnumerator typeText()
     {
         Debug.Log("debug   ");
-        int abc =0;
+        int typedLetters =0;
 
-        foreach (char letters in textToWrite.ToCharArray())
+        foreach (char letter in textToWrite.ToCharArray())
         {
             // Setting doSkip stops typing at the next letter, and then neither the next typewriter
             // nor delayf runs.
             if (!doSkip)
             {
-                abc++;
-                MissionDetailsTextField.text += letters;
+                typedLetters++;
+                MissionDetailsTextField.text += letter;
                 // On the last letter the handoff happens before the final delay, so the next line
                 // starts right away.
-                if (abc >= textToWrite.Length)
+                if (typedLetters >= textToWrite.Length)
                 {
                     Debug.Log("debug   F");
                     ads.Stop();
