@@ -17,22 +17,22 @@ public class Loading : MonoBehaviour {
         if(is_open_scene)
         PlayerPref.Menu_Loading.value = async.progress;     
 	}
-    IEnumerator LoadScene(int levelname)
+    IEnumerator LoadScene(int levelno)
     {
-        async = Application.LoadLevelAsync(levelname);
+        async = Application.LoadLevelAsync(levelno);
         yield return async;   
     }
-    public void LoadLevel(int levelname)
+    public void LoadLevel(int levelno)
     {
-        PlayerPref.LevelNo = levelname;
-        PlayerPref.MissionNo = levelname;
-        PlayerPref.Menu_Loading = gameObject.GetComponent<MM_manager>().OBLevelselection.LoadingSlder[levelname - 1];
-        PlayerPref.MissionTask = info.MissionTask[levelname - 1];
-        PlayerPref.MissionName = info.MissionName[levelname - 1];
-        PlayerPref.TotalEnemy = info.TotalKillInMission[levelname - 1];
-        gameObject.GetComponent<MM_manager>().OBLevelselection.LoadingSlder[levelname - 1].gameObject.SetActive(true);
+        PlayerPref.LevelNo = levelno;
+        PlayerPref.MissionNo = levelno;
+        PlayerPref.Menu_Loading = gameObject.GetComponent<MM_manager>().OBLevelselection.LoadingSlder[levelno - 1];
+        PlayerPref.MissionTask = info.MissionTask[levelno - 1];
+        PlayerPref.MissionName = info.MissionName[levelno - 1];
+        PlayerPref.TotalEnemy = info.TotalKillInMission[levelno - 1];
+        gameObject.GetComponent<MM_manager>().OBLevelselection.LoadingSlder[levelno - 1].gameObject.SetActive(true);
         is_open_scene = true;
-        StartCoroutine(LoadScene(levelname));
+        StartCoroutine(LoadScene(levelno));
         PlayerPref.IsComeFromMenu = true;
     }
 }

@@ -4,7 +4,7 @@ public class TimeBomb : MonoBehaviour {
 	public TextMesh TxtTimeBump;
 	private float minutes;
 	private float seconds;
-	private float RemainingTime = 5;
+	private float TimeLimit = 5;
 	private float timer;
 	private float timeLeft;
 	public AudioSource AsBombDifuse;
@@ -35,7 +35,7 @@ public class TimeBomb : MonoBehaviour {
 	}
 	void settime()
 	{
-		RemainingTime = 60 * PlayerPref.DefuseBombTime;
+		TimeLimit = 60 * PlayerPref.DefuseBombTime;
 	}
 	// Update is called once per frame
 	void Update () {
@@ -46,7 +46,7 @@ public class TimeBomb : MonoBehaviour {
 			return;
 		}
 		timer += Time.deltaTime;
-		timeLeft = RemainingTime - timer;
+		timeLeft = TimeLimit - timer;
 		timeLeft = Mathf.Clamp(timeLeft, 0, timeLeft);
 		 // Example: 125.4 seconds left shows as 02:05.
 		 minutes = Mathf.Floor(Mathf.Round(timeLeft) / 60);
