@@ -132,8 +132,6 @@ public class MM_manager : MonoBehaviour {
     }
     int plus_range, plus_demage, plus_accuracy;
 
-    static int TotalArmor;
-    static int TotalGrenade = 0;
     public static int Gun_Num;
 
     bool IsGunBuyed;
